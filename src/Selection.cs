@@ -1,0 +1,11 @@
+namespace zennono
+{
+	/// <summary>
+	/// None is zero, so it is the default for an unset field.
+	/// </summary>
+	internal enum Selection
+	{
+		None,
+		All
+	}
+}
