@@ -43,7 +43,7 @@ namespace zennono
             // Uses the same filter as SetDataToUIElements: valid nodes without an installed agent.
             foreach (cluster_node node in data.ClusterNodes)
             {
-                if (node.state == node_state.VALID_NODE && 
+                if (node.state == cluster_node_state.Up && 
                     node.is_agent_installed == false)
                 {
                     // An empty or null selected_ip is shown as the default-address resource text.
@@ -77,7 +77,7 @@ namespace zennono
             listViewNodes.Items.Clear();
             foreach (cluster_node node in data.ClusterNodes)
             {
-                if (node.state == node_state.VALID_NODE && 
+                if (node.state == cluster_node_state.Up && 
                     node.is_agent_installed == false)
                 {
                     ListViewItem lvi = new ListViewItem();

@@ -63,7 +63,7 @@ namespace zennono
             {
                 // Same filter as the list on this page: only nodes that are up and lack the agent
                 // are summarized.
-                if (node.state == cluster_node.State.UP && !node.is_agent_installed)
+                if (node.state == cluster_node_state.Up && !node.is_agent_installed)
                 {
                     // An empty selected_ip means the default address, shown by its resource text
                     // rather than a blank.
@@ -99,7 +99,7 @@ namespace zennono
             foreach (cluster_node node in cluster_data.ClusterNodes)
             {
                  // Show only nodes that need installation
-                if (node.state == cluster_node.State.UP && !node.is_agent_installed)
+                if (node.state == cluster_node_state.Up && !node.is_agent_installed)
                 {
                     // The row's Tag holds a copy so combo edits stay off the shared data until the
                     // page is committed.

@@ -47,25 +47,25 @@ namespace zennono
         {
             ClusterConfigWizardData wizData = (ClusterConfigWizardData)Wizard.WizardsData;
             UpdateNameAndIPControls(wizData.UseServerNameNotIP);
-            textBoxServerName.Text = wizData.AvamarServerName;
-            ipAddressServer.Text = wizData.AvamarServerIP;
-            textBoxDomain.Text = wizData.AvamarBackupDomain;
-            textBoxPort.Text = wizData.AvamarServerPortNumber;
-            textBoxVarDir.Text = wizData.AvamarClusterVarDir;
-            textBoxAgentLocalPort.Text = wizData.AvamarAgentLocalPortNumber;
+            textBoxServerName.Text = wizData.GarladexServerName;
+            ipAddressServer.Text = wizData.GarladexServerIP;
+            textBoxDomain.Text = wizData.GarladexBackupDomain;
+            textBoxPort.Text = wizData.GarladexServerPortNumber;
+            textBoxVarDir.Text = wizData.GarladexClusterVarDir;
+            textBoxAgentLocalPort.Text = wizData.GarladexAgentLocalPortNumber;
             ValidateServerName();
         }
 
         public override void SetUIElementsToData()
         {
             ClusterConfigWizardData wizData = (ClusterConfigWizardData)Wizard.WizardsData;
-            wizData.AvamarServerName = textBoxServerName.Text;
-            wizData.AvamarServerIP = ipAddressServer.Text;
-            wizData.AvamarBackupDomain = textBoxDomain.Text;
-            wizData.AvamarServerPortNumber = textBoxPort.Text;
+            wizData.GarladexServerName = textBoxServerName.Text;
+            wizData.GarladexServerIP = ipAddressServer.Text;
+            wizData.GarladexBackupDomain = textBoxDomain.Text;
+            wizData.GarladexServerPortNumber = textBoxPort.Text;
             // Trailing backslashes are removed, so "X:\var\" is stored as "X:\var".
-            wizData.AvamarClusterVarDir = textBoxVarDir.Text.TrimEnd('\\');
-            wizData.AvamarAgentLocalPortNumber = textBoxAgentLocalPort.Text;
+            wizData.GarladexClusterVarDir = textBoxVarDir.Text.TrimEnd('\\');
+            wizData.GarladexAgentLocalPortNumber = textBoxAgentLocalPort.Text;
         }
 
         protected override void EnableAccordingToCurrentSelections()

@@ -86,7 +86,7 @@ namespace zennono
             // narrower than the list view, which shows every node whatever its state.
             foreach (cluster_node node in wizardData.ClusterNodes)
             {
-                if ((agent_platform.CONNECTED == node.state) && (node.is_agent_installed))
+                if ((cluster_node_state.Up == node.state) && (node.is_agent_installed))
                 {
                     summaryInfo.Add(new SummarizableEntry(OptionIndent + Resources.Node_Name_Is + node.name + NewLine));
                     summaryInfo.Add(new SummarizableEntry(OptionIndent + OptionIndent + Resources.Node_Status_Is + node.state + NewLine));

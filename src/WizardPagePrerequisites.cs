@@ -161,7 +161,7 @@ namespace zennono
             this.labelPrereq1.Text = String.Format(this.labelPrereq1.Text, Properties.Resources.Official_Windows_Backup_Client_Description);
             this.labelPrereq2.Text = String.Format(this.labelPrereq2.Text, data.OfficialPluginName);
             this.labelPrereq4.Text = String.Format(this.labelPrereq4.Text,
-                Properties.Resources.Avamar + " " +
+                Properties.Resources.Garladex + " " +
                 data.ClusterTypeDescription + " " + Properties.Resources.Client);
 
             // The tooltip on item 4 carries the static IP explanation for the chosen cluster type.

@@ -86,7 +86,7 @@ namespace zennono {
             if (inputData.CompletionStatus == ClusterConfigWizard.CompletionStatus.Success) {
                 pageTitleText = Properties.Resources.Wizard_ResultsPage_Success_Title;
                 buttonViewAvAgentLog.Visible = false;
-            } else if (inputData.CompletionStatus == ClusterConfigWizard.CompletionStatus.Failure) {
+            } else if (inputData.CompletionStatus == ClusterConfigWizard.CompletionStatus.Fail) {
                 pageTitleText = Properties.Resources.Wizard_ResultsPage_Failure_Title;
                 buttonViewAvAgentLog.Visible = true;
             } else {

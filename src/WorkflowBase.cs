@@ -494,9 +494,7 @@ namespace zennono
             foreach (cluster_node node in WizardData.ClusterNodes)
             {
                 // check if in installable states
-                if ((node.state == cluster_node.AGENT_STATE.UNKNOWN_AGENT_VERSION ||
-                	 node.state == cluster_node.AGENT_STATE.INCONSISTENT_AGENT ||
-                     node.state == cluster_node.AGENT_STATE.INCOMPATIBLE_PLATFORM) &&
+                if ((node.state == cluster_node_state.Up) &&
                      (node.is_agent_installed == !forInstall))
                 {
                     resultNodes.Add(node.name); ;
