@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using zennono;
 
 namespace ClusterConfigWizardTests
@@ -17,6 +18,21 @@ namespace ClusterConfigWizardTests
         public static readonly string Samples = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "stubs"));
         public static readonly string NewCluster = Path.Combine(Samples, "cluster-new.xml");
         public static readonly string PartialCluster = Path.Combine(Samples, "cluster-partial.xml");
+
+        /// <summary>A copy of a sample cluster with a change made to it.</summary>
+        public static string Variant(string sample, Action<XElement> change)
+        {
+            XElement cluster = XElement.Load(sample);
+            change(cluster);
+            string path = Path.Combine(Path.GetTempPath(), "garladex-cluster-" + Guid.NewGuid().ToString("N") + ".xml");
+            cluster.Save(path);
+            return path;
+        }
+
+        public static void WithoutAgentResources(XElement cluster)
+        {
+            cluster.Elements("MSCluster_Resource").Where(r => (string)r.Attribute("Type") == "Generic Service").Remove();
+        }
 
         public readonly List<string> Messages = new List<string>();
         private readonly Timer closer = new Timer();
