@@ -2,7 +2,8 @@
  * Stand-in (stubs/) for the Garladex support DLL avhypervvss_cluster_config_support.dll, which
  * installs and removes the agents across the cluster's nodes on Windows. Here each of its
  * eleven functions appends one line, its name and its arguments, to the report
- * GarladexClusterConfiguration.log in the var folder beside the bin folder, and returns true.
+ * GarladexClusterConfiguration.log in the var folder beside the bin folder, and returns true
+ * (false when it cannot write that report).
  * Built with gcc by stubs.targets; strings arrive as UTF-16 (LPWStr), bools as 4-byte BOOL.
  */
 #define _GNU_SOURCE
@@ -55,14 +56,14 @@ static int report(const char *name, const char *kinds, ...)
     Dl_info info;
     char dll[PATH_MAX], path[PATH_MAX + 64];
     if (!dladdr((void *)report, &info) || realpath(info.dli_fname, dll) == NULL) {
-        return 1;
+        return 0;
     }
     snprintf(path, sizeof path, "%s/../var", dirname(dll));
     mkdir(path, 0755);
     strcat(path, "/GarladexClusterConfiguration.log");
     FILE *f = fopen(path, "a");
     if (f == NULL) {
-        return 1;
+        return 0;
     }
 
     va_list args;

@@ -127,6 +127,14 @@ namespace ClusterConfigWizardTests
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
+        /// <summary>Walks a new cluster's Install path to the server settings page.</summary>
+        public WizardPageHyperVInstallServerSettings ToServerSettings()
+        {
+            NextTo<WizardPageHyperVInstallAgentSettings>();
+            Control("ipAddressCtrlAgentIP").Text = "10.20.0.50";
+            return NextTo<WizardPageHyperVInstallServerSettings>();
+        }
+
         public static T Call<T>(object owner, string name, params object[] args)
         {
             MethodInfo method = owner.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic)
@@ -140,7 +148,7 @@ namespace ClusterConfigWizardTests
             {
                 if (form != Wizard && form.GetType().Name.Contains("MessageBox"))
                 {
-                    Messages.Add(string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)) + " " + form.Text);
+                    Messages.Add(Field<string>(form, "msgbox_text"));
                     form.Close();
                 }
             }
