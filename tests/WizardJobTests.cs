@@ -157,6 +157,7 @@ namespace ClusterConfigWizardTests
                 driver.Press("Next");
                 driver.Check("radioButtonDisplay");
                 WizardPageSummary summary = driver.NextTo<WizardPageSummary>();
+                Assert.Equal("Summary", driver.Wizard.WizardStepControl.WizardSteps.Last());
 
                 Assert.False(driver.Wizard.Controls.Find("ButtonCommit", true).Single().Visible);
                 Assert.False(driver.Wizard.Controls.Find("ButtonNext", true).Single().Visible);
