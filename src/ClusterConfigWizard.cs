@@ -60,6 +60,7 @@ namespace zennono
             : base(new ClusterConfigWizardData(), WizardButtons.Next | WizardButtons.Cancel)
         {
             Text = Resources.Application_Name;
+            RestartButtonText = Resources.Button_Text_Rerun;
 
             stepNames.Add(pageWelcome, "Welcome");
             stepNames.Add(pageHyperVOptions, "Options");

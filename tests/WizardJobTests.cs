@@ -210,6 +210,7 @@ namespace ClusterConfigWizardTests
 
                 driver.NextTo<WizardPageSummary>();
                 driver.Commit();
+                Assert.Equal("Rerun", driver.Wizard.Controls.Find("ButtonRestart", true).Single().Text);
                 driver.Press("Restart");
                 Assert.IsType<WizardPageWelcome>(driver.Page);
                 Assert.Equal(0, driver.Wizard.WizardStepControl.WizardStep);
