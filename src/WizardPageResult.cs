@@ -38,6 +38,7 @@ namespace zennono {
         }
 
         public override void SetDataToUIElements() {
+            listBoxResults.Items.Clear();
             // A null or empty status list shows one placeholder row, so the list is never blank.
             if (ClusterConfigWizard.StatusData.StatusList == null || ClusterConfigWizard.StatusData.StatusList.Count == 0) {
                 listBoxResults.Items.Add("<no results to display>");

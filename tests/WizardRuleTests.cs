@@ -135,6 +135,24 @@ namespace ClusterConfigWizardTests
         }
 
         [Fact]
+        public void ARerunShowsOnlyItsOwnResults()
+        {
+            using (WizardDriver driver = new WizardDriver(WizardDriver.PartialCluster))
+            {
+                driver.NextTo<WizardPageSummary>();
+                driver.Commit();
+                driver.Press("Restart");
+                driver.Press("Next");
+                driver.Check("radioButtonUninstall");
+                driver.NextTo<WizardPageSummary>();
+                driver.Commit();
+
+                Assert.Equal(new[] { "Successfully uninstalled the specified RENRILIO Garladex clients" }, ((ListBox)driver.Control("listBoxResults")).Items.Cast<string>());
+                Assert.Equal(2, driver.ReportLines.Length);
+            }
+        }
+
+        [Fact]
         public void AgentSettingsPageChecksItsFields()
         {
             using (WizardDriver driver = new WizardDriver(WizardDriver.NewCluster))
