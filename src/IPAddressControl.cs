@@ -190,12 +190,6 @@ namespace zennono
             LayoutFields();
         }
 
-        protected override void OnFontChanged(EventArgs e)
-        {
-            base.OnFontChanged(e);
-            LayoutFields();
-        }
-
         #endregion
 
         #region Private methods
