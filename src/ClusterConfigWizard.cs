@@ -12,8 +12,8 @@ namespace zennono
 {
     /// <summary>
     /// The program's main form. It makes every page once; leaving the welcome page and the
-    /// options page sets Pages to the path of the chosen cluster type and option, from those
-    /// same instances, and the step bar follows that path.
+    /// options page sets Pages to new pages along the path of the chosen cluster type and
+    /// option, and the step bar follows that path.
     /// </summary>
     class ClusterConfigWizard : WizardBase
     {
@@ -35,22 +35,7 @@ namespace zennono
 
         private static StatusData statusData = new StatusData();
 
-        private readonly WizardPageWelcome pageWelcome = new WizardPageWelcome();
-        private readonly WizardPageHyperVOptions pageHyperVOptions = new WizardPageHyperVOptions();
-        private readonly WizardPageExchangeOptions pageExchangeOptions = new WizardPageExchangeOptions();
-        private readonly WizardPagePrerequisites pagePrerequisites = new WizardPagePrerequisites();
-        private readonly WizardPageHyperVInstallNodes pageInstallNodes = new WizardPageHyperVInstallNodes();
-        private readonly WizardPageHyperVInstallNodeIPs pageInstallNodeIPs = new WizardPageHyperVInstallNodeIPs();
-        private readonly WizardPageHyperVInstallAgentSettings pageInstallAgentSettings = new WizardPageHyperVInstallAgentSettings();
-        private readonly WizardPageHyperVInstallServerSettings pageInstallServerSettings = new WizardPageHyperVInstallServerSettings();
-        private readonly WizardPageHyperVAddNodes pageAddNodes = new WizardPageHyperVAddNodes();
-        private readonly WizardPageHyperVAddNodeIPs pageAddNodeIPs = new WizardPageHyperVAddNodeIPs();
-        private readonly WizardPageHyperVUninstallNodes pageUninstallNodes = new WizardPageHyperVUninstallNodes();
-        private readonly WizardPageSummary pageSummary = new WizardPageSummary();
-        private readonly WizardPageProgress pageProgress = new WizardPageProgress();
-        private readonly WizardPageResult pageResult = new WizardPageResult();
-
-        private readonly Dictionary<WizardPageBase, string> stepNames = new Dictionary<WizardPageBase, string>();
+        private readonly Dictionary<Type, string> stepNames = new Dictionary<Type, string>();
 
         #endregion
 
@@ -62,26 +47,23 @@ namespace zennono
             Text = Resources.Application_Name;
             RestartButtonText = Resources.Button_Text_Rerun;
 
-            stepNames.Add(pageWelcome, "Welcome");
-            stepNames.Add(pageHyperVOptions, "Options");
-            stepNames.Add(pageExchangeOptions, "Options");
-            stepNames.Add(pagePrerequisites, "Prerequisites");
-            stepNames.Add(pageInstallNodes, "Nodes");
-            stepNames.Add(pageInstallNodeIPs, "Node IPs");
-            stepNames.Add(pageInstallAgentSettings, "Agent");
-            stepNames.Add(pageInstallServerSettings, "Server");
-            stepNames.Add(pageAddNodes, "Nodes");
-            stepNames.Add(pageAddNodeIPs, "Node IPs");
-            stepNames.Add(pageUninstallNodes, "Nodes");
-            stepNames.Add(pageSummary, "Summary");
-            stepNames.Add(pageProgress, "Progress");
-            stepNames.Add(pageResult, "Result");
+            stepNames.Add(typeof(WizardPageWelcome), "Welcome");
+            stepNames.Add(typeof(WizardPageHyperVOptions), "Options");
+            stepNames.Add(typeof(WizardPageExchangeOptions), "Options");
+            stepNames.Add(typeof(WizardPagePrerequisites), "Prerequisites");
+            stepNames.Add(typeof(WizardPageHyperVInstallNodes), "Nodes");
+            stepNames.Add(typeof(WizardPageHyperVInstallNodeIPs), "Node IPs");
+            stepNames.Add(typeof(WizardPageHyperVInstallAgentSettings), "Agent");
+            stepNames.Add(typeof(WizardPageHyperVInstallServerSettings), "Server");
+            stepNames.Add(typeof(WizardPageHyperVAddNodes), "Nodes");
+            stepNames.Add(typeof(WizardPageHyperVAddNodeIPs), "Node IPs");
+            stepNames.Add(typeof(WizardPageHyperVUninstallNodes), "Nodes");
+            stepNames.Add(typeof(WizardPageSummary), "Summary");
+            stepNames.Add(typeof(WizardPageProgress), "Progress");
+            stepNames.Add(typeof(WizardPageResult), "Result");
 
             // Every page is added once, so the form sizes itself to the largest of them.
-            foreach (WizardPageBase page in stepNames.Keys)
-            {
-                AddPage(page);
-            }
+            ResetPagesList(new List<Type>(stepNames.Keys));
         }
 
         #endregion
@@ -236,7 +218,8 @@ namespace zennono
                         workflow.Uninstall();
                         break;
                 }
-                BeginInvoke((MethodInvoker)delegate { SetActivePage(Pages.IndexOf(pageResult)); });
+                // The result page ends the path.
+                BeginInvoke((MethodInvoker)delegate { SetActivePage(Pages.Count - 1); });
             });
             worker.IsBackground = true;
             worker.Start();
@@ -254,7 +237,7 @@ namespace zennono
                 return;
             }
 
-            if (ActivePage == pageWelcome)
+            if (ActivePage is WizardPageWelcome)
             {
                 if (Data.ClusterType == ClusterTypes.Failover)
                 {
@@ -269,7 +252,7 @@ namespace zennono
                 }
             }
 
-            if (ActivePage == pageWelcome || ActivePage == pageHyperVOptions || ActivePage == pageExchangeOptions)
+            if (ActivePage is WizardPageWelcome || ActivePage is WizardPageHyperVOptions || ActivePage is WizardPageExchangeOptions)
             {
                 SetPath();
                 wizEventArgs.NewPage = ((WizardPageBase)Pages[GetActiveIndex() + 1]).Name;
@@ -322,41 +305,43 @@ namespace zennono
         }
 
         /// <summary>
-        /// Pages become the path of the chosen cluster type and option, and the step bar gets
-        /// one name a page.
+        /// Pages become new pages along the path of the chosen cluster type and option, and the
+        /// step bar gets one name a page.
         /// </summary>
         private void SetPath()
         {
             ClusterConfigWizardData data = Data;
-            List<WizardPageBase> path = new List<WizardPageBase>();
-            path.Add(pageWelcome);
-            path.Add((data.ClusterType == ClusterTypes.Exchange) ? (WizardPageBase)pageExchangeOptions : pageHyperVOptions);
-            path.Add(pagePrerequisites);
+            List<Type> path = new List<Type>();
+            path.Add(typeof(WizardPageWelcome));
+            path.Add((data.ClusterType == ClusterTypes.Exchange) ? typeof(WizardPageExchangeOptions) : typeof(WizardPageHyperVOptions));
+            path.Add(typeof(WizardPagePrerequisites));
             switch (data.ClusterConfigOption)
             {
                 case ClusterConfigOptions.Install:
-                    path.AddRange(new WizardPageBase[] { pageInstallNodes, pageInstallNodeIPs, pageInstallAgentSettings, pageInstallServerSettings });
+                    path.AddRange(new Type[] { typeof(WizardPageHyperVInstallNodes), typeof(WizardPageHyperVInstallNodeIPs), typeof(WizardPageHyperVInstallAgentSettings), typeof(WizardPageHyperVInstallServerSettings) });
                     break;
                 case ClusterConfigOptions.Add:
-                    path.AddRange(new WizardPageBase[] { pageAddNodes, pageAddNodeIPs });
+                    path.AddRange(new Type[] { typeof(WizardPageHyperVAddNodes), typeof(WizardPageHyperVAddNodeIPs) });
                     break;
                 case ClusterConfigOptions.Uninstall:
-                    path.Add(pageUninstallNodes);
+                    path.Add(typeof(WizardPageHyperVUninstallNodes));
                     break;
             }
-            path.Add(pageSummary);
+            path.Add(typeof(WizardPageSummary));
             if (data.ClusterConfigOption != ClusterConfigOptions.Display)
             {
-                path.Add(pageProgress);
-                path.Add(pageResult);
+                path.Add(typeof(WizardPageProgress));
+                path.Add(typeof(WizardPageResult));
             }
 
-            Pages.Clear();
+            // Fresh pages for each path: several pages fill their texts once, when they load.
+            // Each takes the size of the page it replaces, the size the form fitted at the start.
+            ResetPagesList(path);
             List<string> steps = new List<string>();
-            foreach (WizardPageBase page in path)
+            foreach (WizardPageBase page in Pages)
             {
-                AddPage(page);
-                steps.Add(stepNames[page]);
+                page.Size = ActivePage.Size;
+                steps.Add(stepNames[page.GetType()]);
             }
             WizardStepControl.WizardSteps = steps;
         }

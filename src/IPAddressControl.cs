@@ -15,7 +15,6 @@ namespace zennono
         #region Private data members
 
         private const int FieldCount = 4;
-        private const int DotWidth = 6;
 
         private readonly TextBox[] fields = new TextBox[FieldCount];
         private readonly Label[] dots = new Label[FieldCount - 1];
@@ -50,7 +49,6 @@ namespace zennono
                     Label dot = new Label();
                     dot.Text = ".";
                     dot.TextAlign = ContentAlignment.BottomCenter;
-                    dot.Width = DotWidth;
                     dots[index] = dot;
                     Controls.Add(dot);
                 }
@@ -184,9 +182,12 @@ namespace zennono
 
         #region Protected methods
 
-        protected override void OnSizeChanged(EventArgs e)
+        /// <summary>
+        /// Lays the fields out once the control has its final size, after any scaling of the page.
+        /// </summary>
+        protected override void OnLayout(LayoutEventArgs e)
         {
-            base.OnSizeChanged(e);
+            base.OnLayout(e);
             LayoutFields();
         }
 
@@ -204,7 +205,9 @@ namespace zennono
             {
                 Height = fields[0].PreferredHeight + (Height - ClientSize.Height);
             }
-            int fieldWidth = Math.Max(1, (ClientSize.Width - (FieldCount - 1) * DotWidth) / FieldCount);
+            // A dot takes the width of its glyph; the four fields share the rest.
+            int dotWidth = TextRenderer.MeasureText(".", Font, Size.Empty, TextFormatFlags.NoPadding).Width;
+            int fieldWidth = Math.Max(1, (ClientSize.Width - (FieldCount - 1) * dotWidth) / FieldCount);
             int left = 0;
             for (int index = 0; index < FieldCount; index++)
             {
@@ -212,8 +215,8 @@ namespace zennono
                 left += fieldWidth;
                 if (index < FieldCount - 1)
                 {
-                    dots[index].SetBounds(left, 0, DotWidth, ClientSize.Height);
-                    left += DotWidth;
+                    dots[index].SetBounds(left, 0, dotWidth, ClientSize.Height);
+                    left += dotWidth;
                 }
             }
         }

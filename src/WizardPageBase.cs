@@ -94,10 +94,12 @@ namespace zennono
         }
 
         /// <summary>
-        /// Fills the page from the wizard data.
+        /// Gives the default buttons and fills the page from the wizard data. Pages that need
+        /// other buttons replace them after this call.
         /// </summary>
         public virtual void PageSetActive(WizardEventArgs e)
         {
+            Wizard.WizardButtons = WizardButtons.Back | WizardButtons.Next | WizardButtons.Cancel;
             SetDataToUIElements();
             EnableAccordingToCurrentSelections();
         }

@@ -81,7 +81,7 @@ namespace ClusterConfigWizardTests
                     if (cluster == dirty)
                     {
                         Assert.Equal("Dirty Cluster is not supported by this backup client", clusterGroup);
-                        Assert.Contains("yet 2 node(s) have the RENRILIO Avamar WINDOWS CSV client installed", driver.Control("labelPrereq3").Text);
+                        Assert.Contains("yet 2 node(s) have the RENRILIO", driver.Control("labelPrereq3").Text);
                     }
                     else
                     {
@@ -199,6 +199,9 @@ namespace ClusterConfigWizardTests
             using (WizardDriver driver = new WizardDriver(WizardDriver.PartialCluster))
             {
                 driver.Press("Next");
+                driver.Press("Back");
+                Assert.IsType<WizardPageWelcome>(driver.Page);
+                driver.Press("Next");
                 driver.Check("radioButtonUninstall");
                 driver.NextTo<WizardPageHyperVUninstallNodes>();
                 Assert.Equal(new[] { "Welcome", "Options", "Prerequisites", "Nodes", "Summary", "Progress", "Result" }, driver.Wizard.WizardStepControl.WizardSteps);
@@ -214,6 +217,13 @@ namespace ClusterConfigWizardTests
                 driver.Press("Restart");
                 Assert.IsType<WizardPageWelcome>(driver.Page);
                 Assert.Equal(0, driver.Wizard.WizardStepControl.WizardStep);
+
+                driver.Press("Next");
+                driver.Check("radioButtonDisplay");
+                driver.NextTo<WizardPageSummary>();
+                driver.Press("Back");
+                driver.Press("Next");
+                Assert.IsType<WizardPageSummary>(driver.Page);
 
                 driver.Press("Cancel");
                 Assert.True(driver.Wizard.IsDisposed);

@@ -148,7 +148,13 @@ namespace ClusterConfigWizardTests
                 driver.Commit();
 
                 Assert.Equal(new[] { "Successfully uninstalled the specified RENRILIO Garladex clients" }, ((ListBox)driver.Control("listBoxResults")).Items.Cast<string>());
+                Assert.Equal("Results of the 'Uninstall' operation:", driver.Control("labelResults").Text);
                 Assert.Equal(2, driver.ReportLines.Length);
+
+                driver.Press("Restart");
+                driver.Check("radioButtonDAG");
+                driver.NextTo<WizardPagePrerequisites>();
+                Assert.Contains("Exchange DAG Node", driver.Control("labelPrereq4").Text);
             }
         }
 
@@ -171,6 +177,12 @@ namespace ClusterConfigWizardTests
                 Assert.True(check("textBoxAgentName", "HVAGENT.corp.example", "ValidateAgentName"));
                 Assert.False(check("textBoxAgentName", "ABCDEFGHIJKLMNOP", "ValidateAgentName"));
                 Assert.False(check("ipAddressCtrlAgentMask", "255.255.255.", "ValidateNetworkMask"));
+
+                // At the size the page gives it, each of the mask's four fields shows "255" within the control.
+                TextBox[] octets = driver.Control("ipAddressCtrlAgentMask").Controls.OfType<TextBox>().ToArray();
+                int octetWidth = TextRenderer.MeasureText("255", octets[0].Font, System.Drawing.Size.Empty, TextFormatFlags.NoPadding).Width;
+                Assert.All(octets, octet => Assert.InRange(octet.Width, octetWidth, int.MaxValue));
+                Assert.InRange(octets[3].Right, octetWidth, octets[3].Parent.ClientSize.Width);
 
                 // A blank agent IP stops Next with the invalid fields box.
                 driver.Control("ipAddressCtrlAgentIP").Text = "10.20..";
