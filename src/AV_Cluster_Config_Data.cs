@@ -412,12 +412,14 @@ namespace zennono
 
             try
             {
-                ServiceController svc = new ServiceController(this.backupAgentServiceName, nodeName);
-                if (svc.Status.Equals(ServiceControllerStatus.Stopped))
+                using (ServiceController svc = new ServiceController(this.backupAgentServiceName, nodeName))
                 {
-                    retVal = true;
+                    if (svc.Status.Equals(ServiceControllerStatus.Stopped))
+                    {
+                        retVal = true;
+                    }
+                    svc.Close();
                 }
-                svc.Close();
             }
             catch
             {
@@ -478,6 +480,8 @@ namespace zennono
 
                     }
                 }
+                key.Close();
+                localKey.Close();
             }
             catch
             {

@@ -260,9 +260,6 @@ namespace zennono
                 // ArgumentNullException from AddRange.
                 clusterNetworks.Clear();
                 clusterNetworks.AddRange(value);
-                // Every assignment also overwrites the user's network list with these networks,
-                // which drops any earlier user changes to it.
-                UserClusterNetworkList = value;
             }
         }
 

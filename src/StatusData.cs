@@ -71,8 +71,8 @@ namespace zennono
             }
         }
         /// <summary>
-        /// Returns the live list. The lock covers only fetching the reference, so Add and Clear on
-        /// it, as in StatusUpdated and ClearStatus, run outside statusLock.
+        /// Returns the live list. The lock covers only fetching the reference; StatusUpdated and
+        /// ClearStatus change the list under statusLock.
         /// </summary>
         public List<string> StatusList
         {
@@ -92,9 +92,12 @@ namespace zennono
         /// </summary>
         public void StatusUpdated()
         {
-            if (IncludeTextInList)
+            lock (statusLock)
             {
-                StatusList.Add(StatusText);
+                if (includeTextInList)
+                {
+                    statusList.Add(statusText);
+                }
             }
 
             // fire any listening clients method, if any
@@ -108,8 +111,11 @@ namespace zennono
         /// </summary>
         public void ClearStatus()
         {
-            StatusText = string.Empty;
-            StatusList.Clear();
+            lock (statusLock)
+            {
+                statusText = string.Empty;
+                statusList.Clear();
+            }
         }
         #endregion
 

@@ -1075,9 +1075,14 @@ namespace zennono
       if (wizEventArgs.Cancel)
       {
         // A cancelled OnQuerySetActive hides the new page and restores the previous page as
-        // active. History, buttons and the step indicator are left unchanged.
+        // active, back in the panel if it was taken out above. History, buttons and the step
+        // indicator are left unchanged.
         newPage.Visible = false;
         activePage = oldPage;
+        if (oldPage != null && !this.PagePanel.Controls.Contains(oldPage))
+        {
+          this.PagePanel.Controls.Add(oldPage);
+        }
       }
       else
       {
@@ -1133,7 +1138,11 @@ namespace zennono
         if (page != this.activePage) { page.Visible = false; }
       }
 
-      this.activePage.Focus();
+      // No page is active when the first page refused to become active.
+      if (this.activePage != null)
+      {
+        this.activePage.Focus();
+      }
 
 
       return;
@@ -1228,7 +1237,8 @@ namespace zennono
 
       int currentPage = GetActiveIndex();
 
-      // On the last page there is no next page to aim at, so the args carry no NewPage. Otherwise
+      // On the last page there is no next page to aim at, so the args carry no NewPage and a
+      // successful commit stays on that page, unless a WizardCommit handler names one. Otherwise
       // the commit moves on to the following page when it succeeds.
       if (currentPage == pages.Count - 1)
       {
@@ -1250,7 +1260,7 @@ namespace zennono
           SetActivePage(wizEventArgs.FailedPage, wizEventArgs);
         }
       }
-      else PostChangePage(wizEventArgs);
+      else if (wizEventArgs.NewPage != string.Empty) PostChangePage(wizEventArgs);
     }
 
     /// <summary>

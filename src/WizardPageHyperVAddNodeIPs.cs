@@ -128,10 +128,10 @@ namespace zennono
                         {
                             // overwrite_ip is set only when the choice differs from the stored
                             // value, so reopening the page without changes leaves the flag as it
-                            // was.
+                            // was; going back to the default address clears it.
                             if (node.selected_ip != new_node.selected_ip)
                             {
-                                node.overwrite_ip = true;
+                                node.overwrite_ip = !String.IsNullOrEmpty(new_node.selected_ip);
                                 node.selected_ip = new_node.selected_ip;
                             }
                         }
@@ -200,10 +200,9 @@ namespace zennono
                 // With DropDownList style the selected item is one of the strings UpdateDetails
                 // added, including the default-address text.
                 string ip = (string)comboBoxIPs.SelectedItem.ToString();
-                // Choosing the default entry stores the default-address resource text in
-                // selected_ip, not an empty string, so the list and summary show that text and
-                // SetUIElementsToData treats it as a change.
-                node.selected_ip = ip;
+                // The default entry, first in the combo, stores an empty selected_ip: the node
+                // keeps its default address, and the list shows the default-address text.
+                node.selected_ip = (comboBoxIPs.SelectedIndex == 0) ? String.Empty : ip;
                 ListViewItem lvi = listViewNodes.Items[indexes[0]];
                 // The IP column index comes from NodeListColumns, which must follow the order of
                 // the column headers: Name is the item text at 0, IP the first sub-item at 1.

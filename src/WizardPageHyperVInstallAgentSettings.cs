@@ -385,6 +385,7 @@ namespace zennono
                             valid = false;
                         }
                     }
+                    pingSender.Dispose();
                 }
                 catch (System.Exception)
                 {

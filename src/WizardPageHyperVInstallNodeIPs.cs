@@ -156,10 +156,11 @@ namespace zennono
                         if (node.name == currentNode.name)
                         {
                             // overwrite_ip is only set when the choice differs from the stored
-                            // value, so revisiting the page unchanged leaves it untouched.
+                            // value, so revisiting the page unchanged leaves it untouched; going
+                            // back to the default address clears it.
                             if (node.selected_ip != currentNode.selected_ip)
                             {
-                                node.overwrite_ip = true;
+                                node.overwrite_ip = !String.IsNullOrEmpty(currentNode.selected_ip);
                                 node.selected_ip = currentNode.selected_ip;
                             }
                         }
@@ -228,10 +229,10 @@ namespace zennono
             if ((indexes.Count > 0)&&(!updatingFields))
             {
                 cluster_node node = (cluster_node)listViewNodes.Items[indexes[0]].Tag;
-                // Selecting the default entry stores the default resource text as selected_ip, not
-                // an empty string.
+                // Selecting the default entry, first in the combo, stores an empty selected_ip,
+                // which stands for the default address.
                 String selectedIP = comboBoxIPs.SelectedItem.ToString();
-                node.selected_ip = selectedIP;
+                node.selected_ip = (comboBoxIPs.SelectedIndex == 0) ? String.Empty : selectedIP;
 
                 ListViewItem item = listViewNodes.Items[indexes[0]];
                 // Keeps the IP column in step with the Tag copy without rebuilding the list.

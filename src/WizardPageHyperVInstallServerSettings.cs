@@ -168,11 +168,11 @@ namespace zennono
         {
             bool bValidFormat = false;
             int charpos = textBoxServerName.Text.IndexOf('.');
-            // charpos is the length of the first dot-separated label; it is -1 when there is no
-            // dot, so a dotless name of any length falls through to the Info branch. For example,
-            // "backupserver01.corp" gives charpos 14, which is accepted;
-            // "averyveryverylonghost.corp" gives charpos 21, which gets a warning and returns
-            // false.
+            // charpos is the length of the first dot-separated label; a dotless name is one label,
+            // as long as the whole name. For example, "backupserver01.corp" gives charpos 14,
+            // which is accepted; "averyveryverylonghost.corp" gives charpos 21, which gets a
+            // warning and returns false.
+            if (charpos < 0) charpos = textBoxServerName.Text.Length;
             if (String.IsNullOrEmpty(textBoxServerName.Text) || charpos > 255)            //segment length is the chars before the first '.' in the whole string
             {
                 errorProviderServerName.Icon = ((ClusterConfigWizard)Wizard).GetIcon(ClusterConfigWizard.IconTypes.Error);
@@ -238,6 +238,7 @@ namespace zennono
                             bIsValid = false;
                         }
                     }
+                    pingSender.Dispose();
                 }
                 catch
                 {
@@ -432,10 +433,10 @@ namespace zennono
                     try
                     {
                         System.IO.FileInfo fileInfo = new System.IO.FileInfo(selectedDir);
-                        // fileInfo.Directory.Root gives the drive root, e.g. "Z:\" for
-                        // "Z:\avamar\var". An ArgumentException from either constructor is treated
-                        // as not being a network share.
-                        System.IO.DriveInfo dInfo = new System.IO.DriveInfo(fileInfo.Directory.Root.FullName);
+                        // The root of the full path gives the drive, e.g. "Z:\" for "Z:\garladex\var"
+                        // and for "Z:\" itself. An ArgumentException from either constructor is
+                        // treated as not being a network share.
+                        System.IO.DriveInfo dInfo = new System.IO.DriveInfo(System.IO.Path.GetPathRoot(fileInfo.FullName));
 
                         isValidNetworkMappingPath = (dInfo.DriveType == System.IO.DriveType.Network);
                         if (!isValidNetworkMappingPath)

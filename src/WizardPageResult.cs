@@ -181,11 +181,12 @@ namespace zennono {
                         ProcessStartInfo psi = new ProcessStartInfo();
                         psi.FileName = "notepad.exe";
                         psi.Arguments = logFile;
-                        Process p = Process.Start(psi);
                         // The UI thread blocks until Notepad exits. The wait is what lets the
                         // temporary copy be deleted afterwards without it still being open.
-                        p.WaitForInputIdle();
-                        p.WaitForExit();
+                        using (Process p = Process.Start(psi)) {
+                            p.WaitForInputIdle();
+                            p.WaitForExit();
+                        }
                         // remove tmp log
                         File.Delete(logFile);
                     } else {

@@ -96,8 +96,11 @@ namespace zennono
             radioButtonHyperV.Enabled = foundHyperV ? doSupportDllExist : false;
             radioButtonDAG.Enabled = foundExchange ? doSupportDllExist : false;
 
-            // The preferred default is Hyper-V, then Exchange, then Failover. Checking a button
-            // fires its CheckedChanged handler, which writes ClusterType into the wizard data.
+            // The preferred default is Hyper-V, then Exchange, then Failover, on the first pass
+            // only: a later welcome page keeps the type chosen before. Checking a button fires
+            // its CheckedChanged handler, which writes ClusterType into the wizard data.
+            if ( !((ClusterConfigWizardData) ((ClusterConfigWizard) Wizard).WizardsData).IsFirstTimeThrough )
+                return;
             if ( radioButtonHyperV.Enabled )
                 radioButtonHyperV.Checked = true;
             else if ( radioButtonDAG.Enabled )
@@ -110,8 +113,8 @@ namespace zennono
         #region UI Event Handlers
         private void WizardPageWelcome_Load( object sender, EventArgs e )
         {
-            // This must run before the switch below. The switch then overrides the default with
-            // any ClusterType already held in the wizard data, even if that option was just
+            // This must run before the switch below. The switch then checks the ClusterType held
+            // in the wizard data (the default, on the first pass), even if that option was just
             // disabled.
             DetermineAvailableOptions();
 
@@ -123,10 +126,9 @@ namespace zennono
             var wizard = (ClusterConfigWizard) Wizard;
             var wizardData = (ClusterConfigWizardData) wizard.WizardsData;
             toolTipOptions.SetToolTip(radioButtonFailover, "Select this option to configure traditional failover clusters");
-            // Both plug-in tooltips use the description of the cluster type current at load time,
-            // not the type of the option they belong to.
-            toolTipOptions.SetToolTip(radioButtonHyperV, "Select this option to configure " + wizardData.ClusterTypeDescription + " clusters");
-            toolTipOptions.SetToolTip(radioButtonDAG, "Select this option to configure " + wizardData.ClusterTypeDescription + "s");
+            // Each plug-in tooltip names the cluster type of its own option.
+            toolTipOptions.SetToolTip(radioButtonHyperV, "Select this option to configure " + Properties.Resources.Windows_CSV + " clusters");
+            toolTipOptions.SetToolTip(radioButtonDAG, "Select this option to configure " + Properties.Resources.Exchange_DAG + "s");
 
             switch (wizardData.ClusterType)
             {

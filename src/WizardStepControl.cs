@@ -98,6 +98,8 @@ namespace zennono
 		{
 			base.OnSizeChanged( e );
 			this.LayoutControls();
+			// The layout fits new fonts to the new size; the labels take them here.
+			this.UpdateSteps();
 		}
 		#endregion
 
@@ -115,11 +117,13 @@ namespace zennono
 		}
 
 		/// <summary>
-		/// Neither longestStepText nor maxRows is reset here, so both only grow across successive
-		/// WizardSteps assignments. Example: 3 rows gives a Height of 10 + 0 + 3 × (13 + 3) = 58.
+		/// longestStepText and maxRows start again for each WizardSteps assignment. Example: 3 rows
+		/// gives a Height of 10 + 0 + 3 × (13 + 3) = 58.
 		/// </summary>
 		private void CalculateStepMetrics()
 		{
+			longestStepText = string.Empty;
+			maxRows = 1;
 			foreach ( var stepText in this.wizardSteps )
 			{
 				var trimmedStep = stepText.Trim();
@@ -189,6 +193,10 @@ namespace zennono
 
 		private void RemoveOldLabels()
 		{
+			foreach ( var label in this.stepLabels )
+			{
+				label.Dispose();
+			}
 			this.stepLabels.Clear();
 			// This removes all child controls, not only step labels, so the strip must contain
 			// nothing else.
@@ -259,7 +267,7 @@ namespace zennono
 
 		/// <summary>
 		/// Fonts are rebuilt from the control's font on every layout, and the size is lowered by
-		/// 0.25 pt until the longest single word fits in stepTextSpace.
+		/// 0.25 pt until the longest single word fits in stepTextSpace, or the size can go no lower.
 		/// </summary>
 		private void AdjustFontToFit( Graphics g, int stepTextSpace )
 		{
@@ -273,9 +281,11 @@ namespace zennono
 			do
 			{
 				var proposedSize = TextRenderer.MeasureText( g, longestStepText, boldStepFont, this.Size, this.textFormatFlags );
-				if ( proposedSize.Width > stepTextSpace )
+				if ( proposedSize.Width > stepTextSpace && fontsize > 0.25F )
 				{
 					fontsize -= 0.25F; // Use 1/4 point as quantum of font resizing
+					boldStepFont.Dispose();
+					stepFont.Dispose();
 					boldStepFont = new Font( fontfamily, fontsize, FontStyle.Bold );
 					stepFont = new Font( fontfamily, fontsize, FontStyle.Regular );
 				}
@@ -316,8 +326,10 @@ namespace zennono
 				var end = new Point( (subLabel.Location.X + subLabel.Width) - this.colorBarMargin, y );
 
 				// Draw the color bar
-				var pen = new Pen( color, this.colorBarThickness );
-				e.Graphics.DrawLine( pen, start, end );
+				using ( var pen = new Pen( color, this.colorBarThickness ) )
+				{
+					e.Graphics.DrawLine( pen, start, end );
+				}
 
 				++labelIndex;
 			}

@@ -108,7 +108,8 @@ namespace zennono
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			// Equal objects have equal names, so the name alone gives them equal hash codes.
+			return ( this.name == null ) ? 0 : this.name.GetHashCode();
 		}
 	}
 }

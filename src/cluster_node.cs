@@ -169,7 +169,8 @@ namespace zennono
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			// Equal objects have equal names, so the name alone gives them equal hash codes.
+			return ( this.name == null ) ? 0 : this.name.GetHashCode();
 		}
 	}
 }

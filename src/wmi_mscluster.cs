@@ -305,8 +305,8 @@ namespace zennono
                     // Matching is case-insensitive and by substring on the pin file name, so any
                     // Generic Service whose startup parameters mention it counts as an agent. For
                     // the Failover type PinFile is "Unknown", so only a resource whose parameters
-                    // contain "unknown" would match.
-                    if (startparam.ToUpper().Contains(PinFile.ToUpper()))
+                    // contain "unknown" would match. A service without startup parameters is no agent.
+                    if (startparam != null && startparam.ToUpper().Contains(PinFile.ToUpper()))
                     {
                         cluster_agent theAgent = new cluster_agent();
                         theAgent.isInstalled = true;

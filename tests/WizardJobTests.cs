@@ -98,6 +98,10 @@ namespace ClusterConfigWizardTests
             {
                 driver.NextTo<WizardPageHyperVInstallNodeIPs>();
                 ((ComboBox)driver.Control("comboBoxIPs")).SelectedItem = "10.30.0.11";
+                // NODE2 takes an address and then the default entry again: it keeps its default.
+                ((ListView)driver.Control("listViewNodes")).Items[1].Selected = true;
+                ((ComboBox)driver.Control("comboBoxIPs")).SelectedItem = "10.30.0.12";
+                ((ComboBox)driver.Control("comboBoxIPs")).SelectedIndex = 0;
                 driver.NextTo<WizardPageHyperVInstallAgentSettings>();
                 ((IPAddressControl)driver.Control("ipAddressCtrlAgentIP")).Text = "10.20.0.50";
                 driver.Control("textBoxAgentName").Text = "HVAGENT";
@@ -115,6 +119,7 @@ namespace ClusterConfigWizardTests
                 Assert.Contains(", Cluster-Hyper-V, Avagent resource for HVCLUSTER, HVAGENT, HVAGENTresource, 10.20.0.50, HVAGENT address resource, Cluster Network 1, 255.255.255.0, ", call);
                 Assert.Contains("--service --mcsaddr=garladex-server --netbind=. --dpndomain=/clients --vardir=/tmp/garladex/ClusterStorage/Volume2\\var", call);
                 Assert.Contains("--pin_include=avhypervvss.pin,windows.pin --hostname=HVAGENT --agentlocalport=28003, --federated\\n--clusternode=NODE1(10.30.0.11), true)", call);
+                Assert.DoesNotContain("NODE2(", call);
             }
         }
 
@@ -125,7 +130,11 @@ namespace ClusterConfigWizardTests
             {
                 driver.Press("Next");
                 Assert.Equal(ClusterConfigWizard.ClusterConfigOptions.Add, driver.Data.ClusterConfigOption);
+                driver.NextTo<WizardPageHyperVAddNodeIPs>();
+                ((ComboBox)driver.Control("comboBoxIPs")).SelectedItem = "10.20.0.13";
+                ((ComboBox)driver.Control("comboBoxIPs")).SelectedIndex = 0;
                 driver.NextTo<WizardPageSummary>();
+                Assert.Contains("Overwrite Node IP Address isFalse", ((WizardPageSummary)driver.Page).GetSummaryInfoText());
                 driver.Commit();
 
                 Assert.Equal(ClusterConfigWizard.CompletionStatus.Success, driver.Data.CompletionStatus);
@@ -179,6 +188,10 @@ namespace ClusterConfigWizardTests
                 driver.Check("radioButtonDAG");
                 driver.Press("Next");
                 Assert.IsType<WizardPageExchangeOptions>(driver.Page);
+                driver.Press("Back");
+                Assert.True(((RadioButton)driver.Control("radioButtonDAG")).Checked);
+                driver.Press("Next");
+                Assert.IsType<WizardPageExchangeOptions>(driver.Page);
                 driver.NextTo<WizardPageHyperVInstallAgentSettings>();
                 ((IPAddressControl)driver.Control("ipAddressCtrlAgentIP")).Text = "10.20.0.60";
                 driver.NextTo<WizardPageHyperVInstallServerSettings>();
@@ -206,6 +219,14 @@ namespace ClusterConfigWizardTests
                 driver.NextTo<WizardPageHyperVUninstallNodes>();
                 Assert.Equal(new[] { "Welcome", "Options", "Prerequisites", "Nodes", "Summary", "Progress", "Result" }, driver.Wizard.WizardStepControl.WizardSteps);
                 Assert.Equal(3, driver.Wizard.WizardStepControl.WizardStep);
+                WizardStepControl steps = driver.Wizard.WizardStepControl;
+                Assert.Equal(26, steps.Height);
+                int width = steps.Width;
+                float fitted = steps.Controls[0].Font.Size;
+                steps.Width = width / 2;
+                Assert.True(steps.Controls[0].Font.Size < fitted);
+                steps.Width = 10;
+                steps.Width = width;
 
                 driver.Press("Back");
                 Assert.IsType<WizardPagePrerequisites>(driver.Page);

@@ -17,6 +17,7 @@ namespace ClusterConfigWizardTests
         [InlineData("some", false, true, true, "radioButtonAdd")]
         [InlineData("all", false, false, true, "radioButtonUninstall")]
         [InlineData("dirty", true, false, false, "radioButtonInstall")]
+        [InlineData("service without startup parameters", false, true, true, "radioButtonAdd")]
         public void OptionsFollowTheInstallState(string state, bool install, bool add, bool uninstall, string chosen)
         {
             string cluster = WizardDriver.PartialCluster;
@@ -28,6 +29,12 @@ namespace ClusterConfigWizardTests
             else if (state == "dirty")
             {
                 cluster = WizardDriver.Variant(cluster, WizardDriver.WithoutAgentResources);
+            }
+            else if (state.StartsWith("service"))
+            {
+                // Another Generic Service, read before the agent resources, does not hide them.
+                cluster = WizardDriver.Variant(cluster, c => c.Element("MSCluster_ResourceGroup").AddBeforeSelf(
+                    new XElement("MSCluster_Resource", new XAttribute("Name", "Print Spooler"), new XAttribute("Type", "Generic Service"), new XElement("PrivateProperties"))));
             }
             using (WizardDriver driver = new WizardDriver(cluster))
             {
@@ -58,6 +65,7 @@ namespace ClusterConfigWizardTests
                 Assert.Equal(ClusterConfigWizardData.NodesInstalled.NoNodesInstalled, data.WhatNodesInstalled);
 
                 data.BackupAgentName = "EDITED";
+                data.UserClusterNetworkList[0].address = "10.20.0.77";
                 driver.NextTo<WizardPageHyperVInstallNodes>();
                 driver.Press("Back");
                 driver.Press("Back");
@@ -65,6 +73,7 @@ namespace ClusterConfigWizardTests
                 Assert.IsType<WizardPageWelcome>(driver.Page);
                 driver.Press("Next");
                 Assert.Equal("EDITED", data.BackupAgentName);
+                Assert.Equal("10.20.0.77", data.UserClusterNetworkList[0].address);
             }
         }
 
@@ -233,6 +242,8 @@ namespace ClusterConfigWizardTests
                 WizardPageHyperVInstallServerSettings page = driver.ToServerSettings();
 
                 driver.Control("textBoxVarDir").Text = "/tmp/garladex/exchange-var";
+                Assert.False(WizardDriver.Call<bool>(page, "ValidateVarDir"));
+                driver.Control("textBoxVarDir").Text = "/";
                 Assert.False(WizardDriver.Call<bool>(page, "ValidateVarDir"));
                 driver.Control("textBoxVarDir").Text = @"\\tmp\garladex\exchange-var";
                 Assert.True(WizardDriver.Call<bool>(page, "ValidateVarDir"));

@@ -18,7 +18,7 @@ namespace System.ServiceProcess
         Paused = 7
     }
 
-    public class ServiceController
+    public class ServiceController : IDisposable
     {
         private readonly string name;
         private readonly string machineName;
@@ -47,6 +47,11 @@ namespace System.ServiceProcess
 
         public void Close()
         {
+        }
+
+        public void Dispose()
+        {
+            Close();
         }
     }
 }
