@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace zennono {
     /// <summary>
-    /// @file    Summary_Control.Designer.cs
+    /// @file    SummaryControl.cs
     /// @date    2012.03.20
     /// @brief   Control that is generic to all 'Summary Page'-like controls.  This 
     ///          control features a ToolTip, label, and rich text box on which to
