@@ -982,9 +982,8 @@ namespace zennono
       // height found.
       Size newSize = new Size(ButtonPanel.Width, 0);
 
-      foreach(object pageObj in pages)
+      foreach(WizardPageBase page in pages)
       {
-        WizardPageBase page = (WizardPageBase)pageObj;
         if (page.Width > newSize.Width) 
         {
           newSize.Width = page.Width;
@@ -996,9 +995,8 @@ namespace zennono
         }
       }
 
-      foreach (object pageObj in pages)
+      foreach (WizardPageBase page in pages)
       {
-        WizardPageBase page = (WizardPageBase)pageObj;
         page.Size = newSize;
       }
 

@@ -31,7 +31,7 @@ namespace zennono {
         public override IList<SummarizableEntry> GetSummaryInfo() {
             // The cast requires the hosting wizard to be a ClusterConfigWizard, or an
             // InvalidCastException is thrown.
-            ClusterConfigWizardData wizardData     = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+            ClusterConfigWizardData wizardData     = (ClusterConfigWizardData)Wizard.WizardsData;
             string                  clusterName    = wizardData.ClusterName;
             IList<SummarizableEntry> summaryInfo   = new List<SummarizableEntry>();
             
@@ -160,7 +160,7 @@ namespace zennono {
         /// Determine what options are available on the page.
         /// </summary>
         private void DetermineAvailableOptions() {
-            ClusterConfigWizardData wizardData = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+            ClusterConfigWizardData wizardData = (ClusterConfigWizardData)Wizard.WizardsData;
             // A WhatNodesInstalled value outside these cases leaves the enabled states as they
             // were before.
             switch (wizardData.WhatNodesInstalled)
@@ -225,7 +225,7 @@ namespace zennono {
         /// calls leave the text unchanged.
         /// </summary>
         private void WizardPageExchangeOptions_Load(object sender, EventArgs e) {
-            ClusterConfigWizardData wizardData = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+            ClusterConfigWizardData wizardData = (ClusterConfigWizardData)Wizard.WizardsData;
             radioButtonInstall.Text   = String.Format(radioButtonInstall.Text, wizardData.ClusterTypeDescription, wizardData.ClusterName);
             radioButtonAdd.Text       = String.Format(radioButtonAdd.Text, wizardData.ClusterTypeDescription, wizardData.ClusterName);
             radioButtonUninstall.Text = String.Format(radioButtonUninstall.Text, wizardData.ClusterTypeDescription, wizardData.ClusterName);

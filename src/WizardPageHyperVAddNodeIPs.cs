@@ -199,7 +199,7 @@ namespace zennono
                 }
                 // With DropDownList style the selected item is one of the strings UpdateDetails
                 // added, including the default-address text.
-                string ip = (string)comboBoxIPs.SelectedItem.ToString();
+                string ip = comboBoxIPs.SelectedItem.ToString();
                 // The default entry, first in the combo, stores an empty selected_ip: the node
                 // keeps its default address, and the list shows the default-address text.
                 node.selected_ip = (comboBoxIPs.SelectedIndex == 0) ? String.Empty : ip;

@@ -34,7 +34,7 @@ namespace zennono
 
         public override IList<SummarizableEntry> GetSummaryInfo()
         {
-            ClusterConfigWizardData data = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+            ClusterConfigWizardData data = (ClusterConfigWizardData)Wizard.WizardsData;
 
             IList<SummarizableEntry> summaryInformation = new List<SummarizableEntry>();
 

@@ -492,7 +492,7 @@ namespace zennono
 
         private void WizardPageHyperVInstallAgentSettings_Load(object sender, EventArgs e)
         {
-            ClusterConfigWizardData wizardsData = (ClusterConfigWizardData)((ClusterConfigWizard)this.Wizard).WizardsData;
+            ClusterConfigWizardData wizardsData = (ClusterConfigWizardData)this.Wizard.WizardsData;
             this.toolTipAgentSettings.SetToolTip(this.textBoxClusterGroup, "This in the name of the " + wizardsData.ClusterTypeDescription + " cluster to configure");
             this.toolTipAgentSettings.SetToolTip(this.textBoxAgentName, "This is the Garladex backup account name");
             this.toolTipAgentSettings.SetToolTip(this.listViewClusterNetworks, "Select a cluster network for the Garladex " + wizardsData.ClusterTypeDescription + " client to communicate with other cluster nodes during backup or restore.");
@@ -574,7 +574,7 @@ namespace zennono
             if (e.IsSelected && e.ItemIndex >= 0 && e.ItemIndex < this.listViewClusterNetworks.Items.Count)
             {
                 ListViewItem item = e.Item;
-                ClusterConfigWizardData wizardsData = (ClusterConfigWizardData)((ClusterConfigWizard)this.Wizard).WizardsData;
+                ClusterConfigWizardData wizardsData = (ClusterConfigWizardData)this.Wizard.WizardsData;
                 int itemIndex = item.Index;
                 cluster_network pCluster = wizardsData.UserClusterNetworkList[itemIndex];
                 if (pCluster != null)

@@ -49,7 +49,7 @@ namespace zennono
 
         public override IList<SummarizableEntry> GetSummaryInfo()
         {
-            ClusterConfigWizardData clusterConfigWizardData = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+            ClusterConfigWizardData clusterConfigWizardData = (ClusterConfigWizardData)Wizard.WizardsData;
 
             IList<SummarizableEntry> nodeInfo = new List<SummarizableEntry>();
 
@@ -189,7 +189,7 @@ namespace zennono
             String clientName = String.Empty;
             String lowerCaseClientName = String.Empty;
 
-            ClusterConfigWizardData configData = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+            ClusterConfigWizardData configData = (ClusterConfigWizardData)Wizard.WizardsData;
 
             // Both names are computed but neither is used by the labels below, which take
             // ClusterTypeDescription.

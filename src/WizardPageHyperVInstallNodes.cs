@@ -41,7 +41,7 @@ namespace zennono
         public override IList<SummarizableEntry> GetSummaryInfo()
         {
             // Unused here; the summary comes entirely from the wizard's shared node list.
-            ClusterConfigWizardData data = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+            ClusterConfigWizardData data = (ClusterConfigWizardData)Wizard.WizardsData;
 
             IList<SummarizableEntry> nodeInfo = new List<SummarizableEntry>();
        
@@ -109,7 +109,7 @@ namespace zennono
         /// </summary>
         private void WizardPageHyperVInstallNodes_Load(object sender, EventArgs e)
         {
-            ClusterConfigWizardData data = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+            ClusterConfigWizardData data = (ClusterConfigWizardData)Wizard.WizardsData;
 
             // set customized text containing cluster type
             labelNodes.Text = String.Format(labelNodes.Text, data.ClusterTypeDescription);

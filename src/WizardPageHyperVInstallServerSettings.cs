@@ -552,7 +552,7 @@ namespace zennono
         private void WizardPageHyperVInstallServerSettings_Load(object sender, EventArgs e)
         {
             string varDirDescriptor = String.Empty;
-            ClusterConfigWizardData wizData = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+            ClusterConfigWizardData wizData = (ClusterConfigWizardData)Wizard.WizardsData;
 
             toolTipServerSettings.SetToolTip(radioButtonServerName, "Select this option to reference the Avamar server by its name");
             toolTipServerSettings.SetToolTip(radioButtonIP, "Select this option to reference the Avamar server by its IP address");
@@ -607,7 +607,7 @@ namespace zennono
             // Always do work when the button is Checked. When it gets UnChecked, we will get another event to do any work needed.
             if (radioButtonServerName.Checked)
             {
-                ClusterConfigWizardData wizData = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+                ClusterConfigWizardData wizData = (ClusterConfigWizardData)Wizard.WizardsData;
                 wizData.UseServerNameNotIP = true;
                 UpdateNameAndIPControls(wizData.UseServerNameNotIP);
             }
@@ -618,7 +618,7 @@ namespace zennono
             // Always do work when the button is Checked. When it gets UnChecked, we will get another event to do any work needed.
             if (radioButtonIP.Checked)
             {
-                ClusterConfigWizardData wizData = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+                ClusterConfigWizardData wizData = (ClusterConfigWizardData)Wizard.WizardsData;
                 wizData.UseServerNameNotIP = false;
                 UpdateNameAndIPControls(wizData.UseServerNameNotIP);
             }

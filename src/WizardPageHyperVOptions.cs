@@ -31,7 +31,7 @@ namespace zennono
         /// </summary>
         public override IList<SummarizableEntry> GetSummaryInfo()
         {
-            ClusterConfigWizardData wizardData = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+            ClusterConfigWizardData wizardData = (ClusterConfigWizardData)Wizard.WizardsData;
             string clusterName = wizardData.ClusterName;
 
             IList<SummarizableEntry> summaryInfo = new List<SummarizableEntry>();
@@ -152,7 +152,7 @@ namespace zennono
         private void DetermineAvailableOptions()
         {
 
-            ClusterConfigWizardData wizardData = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+            ClusterConfigWizardData wizardData = (ClusterConfigWizardData)Wizard.WizardsData;
 
             // A NodesInstalled value outside these cases leaves the Enabled flags from the
             // previous visit untouched.
@@ -220,7 +220,7 @@ namespace zennono
         /// </summary>
         private void WizardPageHyperVOptions_Load(object sender, EventArgs e)
         {
-            ClusterConfigWizardData wizardData = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+            ClusterConfigWizardData wizardData = (ClusterConfigWizardData)Wizard.WizardsData;
             LabelPageTitle.Text = String.Format(LabelPageTitle.Text, wizardData.ClusterTypeDescription);
             radioButtonInstall.Text = String.Format(radioButtonInstall.Text, wizardData.ClusterTypeDescription, wizardData.ClusterName);
             radioButtonAdd.Text = String.Format(radioButtonAdd.Text, wizardData.ClusterName);

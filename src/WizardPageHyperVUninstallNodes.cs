@@ -27,7 +27,7 @@ namespace zennono
         /// </summary>
         public override IList<SummarizableEntry> GetSummaryInfo()
         {
-            ClusterConfigWizardData wizardData = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+            ClusterConfigWizardData wizardData = (ClusterConfigWizardData)Wizard.WizardsData;
 
             IList<SummarizableEntry> summaryInfo = new List<SummarizableEntry>();
 
@@ -166,7 +166,7 @@ namespace zennono
 
         private void WizardPageHyperVUninstallNodes_Load(object sender, EventArgs e)
         {
-            ClusterConfigWizardData wizardData = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+            ClusterConfigWizardData wizardData = (ClusterConfigWizardData)Wizard.WizardsData;
             toolTipNodes.SetToolTip(listViewNodes, "This list contains all nodes from which the " + wizardData.ClusterTypeDescription + " client will be uninstalled");
         }
 

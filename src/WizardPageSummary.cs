@@ -35,7 +35,7 @@ namespace zennono {
         public override IList<SummarizableEntry> GetSummaryInfo() {
             // Entries are produced only for Display. Every other option gets an empty list, not
             // null.
-            ClusterConfigWizardData inputData = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+            ClusterConfigWizardData inputData = (ClusterConfigWizardData)Wizard.WizardsData;
             IList<SummarizableEntry> valueList = new List<SummarizableEntry>();
 
             // The summary lists entries in this order: node types and IPs, agent settings, server
@@ -126,7 +126,7 @@ namespace zennono {
         private void WizardPageSummary_Load(object sender, EventArgs e) {
 
             if (!DesignMode) {
-                ClusterConfigWizardData inputData = (ClusterConfigWizardData)((ClusterConfigWizard)Wizard).WizardsData;
+                ClusterConfigWizardData inputData = (ClusterConfigWizardData)Wizard.WizardsData;
                 // The resource's {0} receives the cluster type description. This is set once at
                 // load.
                 this.SummaryControl.SummaryLabelText = string.Format(Properties.Resources.Summary_Ctrl_Label_Text, inputData.ClusterTypeDescription);

@@ -99,7 +99,7 @@ namespace zennono
             // The preferred default is Hyper-V, then Exchange, then Failover, on the first pass
             // only: a later welcome page keeps the type chosen before. Checking a button fires
             // its CheckedChanged handler, which writes ClusterType into the wizard data.
-            if ( !((ClusterConfigWizardData) ((ClusterConfigWizard) Wizard).WizardsData).IsFirstTimeThrough )
+            if ( !((ClusterConfigWizardData) Wizard.WizardsData).IsFirstTimeThrough )
                 return;
             if ( radioButtonHyperV.Enabled )
                 radioButtonHyperV.Checked = true;
