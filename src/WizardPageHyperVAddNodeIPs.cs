@@ -142,29 +142,12 @@ namespace zennono
 
         public override bool ValidatePage()
         {
-            bool ok = true;
-
-            return ok;
+            return true;
         }
 
         private void WizardPageHyperVAddNodeIPs_Load(object sender, EventArgs e)
         {
             EnableAccordingToCurrentSelections();
-            string cluster_type_upper_case = String.Empty;
-            string cluster_type_lower_case = String.Empty;
-            // cluster_type_upper_case and cluster_type_lower_case stay empty for cluster types
-            // other than Exchange and HyperV.
-            switch (((ClusterConfigWizardData)Wizard.WizardsData).ClusterType)
-            {
-                case ClusterConfigWizard.ClusterTypes.Exchange:
-                    cluster_type_upper_case = zennono.Properties.Resources.DAG;
-                    cluster_type_lower_case = zennono.Properties.Resources.DAG;
-                    break;
-                case ClusterConfigWizard.ClusterTypes.HyperV:
-                    cluster_type_upper_case = zennono.Properties.Resources.Cluster_UpperCase;
-                    cluster_type_lower_case = zennono.Properties.Resources.Cluster_LowerCase;
-                    break;
-            }
             ClusterConfigWizardData wizardsData = (ClusterConfigWizardData)Wizard.WizardsData;
 
             // The designer texts hold a {0} placeholder, filled once on Load with the cluster type

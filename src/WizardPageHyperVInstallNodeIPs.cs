@@ -171,9 +171,7 @@ namespace zennono
 
         public override Boolean ValidatePage()
         {
-            Boolean isValid = true;
-
-            return isValid;
+            return true;
         }
         #endregion
 
@@ -186,25 +184,8 @@ namespace zennono
 
             EnableAccordingToCurrentSelections();
 
-            String clientName = String.Empty;
-            String lowerCaseClientName = String.Empty;
-
             ClusterConfigWizardData configData = (ClusterConfigWizardData)Wizard.WizardsData;
 
-            // Both names are computed but neither is used by the labels below, which take
-            // ClusterTypeDescription.
-            switch (configData.ClusterType)
-            {
-                case ClusterConfigWizard.ClusterTypes.Exchange:
-                    clientName = zennono.Properties.Resources.DAG;
-                    lowerCaseClientName = zennono.Properties.Resources.DAG;
-                    break;
-                case ClusterConfigWizard.ClusterTypes.HyperV:
-                    clientName = zennono.Properties.Resources.Cluster_UpperCase;
-                    lowerCaseClientName = zennono.Properties.Resources.Cluster_LowerCase;
-                    break;
-            }
-            
             labelNodes.Text = String.Format(labelNodes.Text, configData.ClusterTypeDescription);
             labelNodesList.Text = String.Format(labelNodesList.Text, configData.ClusterTypeDescription);
         }

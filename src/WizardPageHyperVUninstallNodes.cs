@@ -160,8 +160,7 @@ namespace zennono
         /// </summary>
         public override bool ValidatePage()
         {
-            bool validResult = true;
-            return validResult;
+            return true;
         }
 
         private void WizardPageHyperVUninstallNodes_Load(object sender, EventArgs e)

@@ -57,7 +57,7 @@ namespace zennono
             // this cluster type.
             base.PageSetActive(e);
 
-            bool prereqsMet = ArePrerequisitesMet();
+            ArePrerequisitesMet();
 
             // Next is enabled whatever the checks found, so the marks inform the user but do not
             // block moving on.

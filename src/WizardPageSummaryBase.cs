@@ -64,8 +64,7 @@ namespace zennono {
         /// <returns>summary info as text</returns>
         public string GetSummaryInfoText() {
             // This reflects the last PopulateSummary call, not the current wizard data.
-            string summaryText = this.SummaryControl.SummaryInfoText;
-            return summaryText;
+            return this.SummaryControl.SummaryInfoText;
         }
 
         /// <summary>

@@ -236,17 +236,15 @@ namespace zennono
 			// Example: width 592 with no minimum size and 4 steps gives 592 / 4 − 5 = 143 pixels
 			// per step.
 			var eachStepWidth = (contentWidth / numSteps) - interStepGap;
-			var eachStepTextSpace = eachStepWidth;
 
 			// Set widths of step labels
 			foreach ( var subLabel in stepLabels )
 			{
-				var label = subLabel;
-				label.Width = eachStepWidth;
+				subLabel.Width = eachStepWidth;
 			}
 
 			// Adjust font in step labels to fit longest step label
-			var stepTextSpace = eachStepTextSpace - (2 * this.stepTextMargin);
+			var stepTextSpace = eachStepWidth - (2 * this.stepTextMargin);
 			this.AdjustFontToFit( graphics, stepTextSpace );
 
 			// Layout the step labels in order starting from the left side
@@ -254,8 +252,7 @@ namespace zennono
 			var y = this.colorBarThickness + this.colorBarLabelGap;
 			foreach ( var subLabel in this.stepLabels )
 			{
-				var label = subLabel;
-				label.Location = new Point( x, y );
+				subLabel.Location = new Point( x, y );
 				// Labels start at one gap from the left and are separated by one gap, so n steps
 				// use n × (width + gap).
 				x = (x + eachStepWidth) + this.interStepGap;

@@ -395,43 +395,37 @@ namespace zennono
         {
             // This thin wrapper and the others below report nothing to the status display and
             // catch no exceptions. Callers handle both.
-            bool ret = create_cluster_group_network_resource(clustergroup_name, clustergroup_agent_resourcename,
-                                                              clustergroup_network_nodename, clustergroup_network_resourcename,
-                                                              clustergroup_network_ip_address, clustergroup_network_ip_address_resourcename,
-                                                              clustergroup_network_clusternetworkname, clustergroup_network_netmask);
-            return ret;
+            return create_cluster_group_network_resource(clustergroup_name, clustergroup_agent_resourcename,
+                                                         clustergroup_network_nodename, clustergroup_network_resourcename,
+                                                         clustergroup_network_ip_address, clustergroup_network_ip_address_resourcename,
+                                                         clustergroup_network_clusternetworkname, clustergroup_network_netmask);
         }
 
         protected bool CreateAgentResourceInClusterGroup(String clustergroup_name, String clustergroup_agent_resourcename,
                            String servicename, String clustergroup_network_resourcename, String agent_parameters)
         {
-            bool ret = create_agent_resource_in_group(clustergroup_name, clustergroup_agent_resourcename,
-                                                       servicename, clustergroup_network_resourcename, agent_parameters);
-            return ret;
+            return create_agent_resource_in_group(clustergroup_name, clustergroup_agent_resourcename,
+                                                  servicename, clustergroup_network_resourcename, agent_parameters);
         }
 
         protected bool StartBackupAgent(String clustergroup_agent_resourcename)
         {
-            bool ret = start_backup_agent(clustergroup_agent_resourcename);
-            return ret;
+            return start_backup_agent(clustergroup_agent_resourcename);
         }
 
         protected bool CheckRegistration(String vardir)
         {
-            bool ret = check_registration(vardir);
-            return ret;
+            return check_registration(vardir);
         }
 
         protected bool DeleteAgentServiceOnNodes(String[] nodes, String backupAgentServiceName)
         {
-            bool ret = delete_agent_service_on_nodes(nodes.Length, nodes, backupAgentServiceName);
-            return ret;
+            return delete_agent_service_on_nodes(nodes.Length, nodes, backupAgentServiceName);
         }
 
         protected bool DeleteClusterResource(String resourceName)
         {
-            bool ret = delete_cluster_resource(resourceName);
-            return ret;
+            return delete_cluster_resource(resourceName);
         }
 
         protected bool DeleteClusterGroup(String groupName)
@@ -490,14 +484,13 @@ namespace zennono
 		protected String[] ConstructNodes(bool forInstall)
 		{
 		    ArrayList resultNodes = new ArrayList();
-			int numberNodes = WizardData.ClusterNodes.Count;
             foreach (cluster_node node in WizardData.ClusterNodes)
             {
                 // check if in installable states
                 if ((node.state == cluster_node_state.Up) &&
                      (node.is_agent_installed == !forInstall))
                 {
-                    resultNodes.Add(node.name); ;
+                    resultNodes.Add(node.name);
                 }
             }
 
@@ -557,8 +550,7 @@ namespace zennono
 
         protected String BoolToSuccessString(bool statusCode)
         {
-            String returnVal = (statusCode ? successfulText : unsuccessfulText);
-            return returnVal;
+            return (statusCode ? successfulText : unsuccessfulText);
         }
 
 		#endregion HelperMethods

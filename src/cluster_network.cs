@@ -40,11 +40,10 @@ namespace zennono
 
 		public string ToInfoString()
 		{
-			String s = "Name = " + this.name +
+			return "Name = " + this.name +
 					   ", IP Address = " + this.address +
 					   ", Address M = " + this.address_mask +
 					   ", State = " + this.state.ToString();
-			return s;
 		}
 
 		

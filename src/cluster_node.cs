@@ -92,13 +92,12 @@ namespace zennono
 		/// </summary>
 		public string ToInfoString()
 		{
-			String s = "Name = " + this.name +
+			return "Name = " + this.name +
 					   ", State = " + this.state.ToString() +
 					   ", Active IP = " + this.selected_ip +
 					   ", Is agent installed = " + this.is_agent_installed.ToString() +
 					   ", Is Hyper-V Plug-In installed = " + this.is_hyperv_plugin_installed.ToString() +
 					   ", Is Exchange DAG Plug-In installed = " + this.is_dag_plugin_installed.ToString();
-			return s;
 		}
 
 		

@@ -121,9 +121,7 @@ namespace zennono
 
             ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query);
 
-            ManagementObjectCollection queryCollection = searcher.Get();
-
-            return queryCollection;
+            return searcher.Get();
         }
 
         /// <summary>
