@@ -251,10 +251,8 @@ namespace zennono
             bool valid = false;
             // A group name must have 1 to 63 characters. Both an empty name and a 64-character
             // name are rejected.
-            int windows2003MaxStringLen = 63;
-
             if (string.IsNullOrEmpty(this.textBoxClusterGroup.Text) ||
-                (this.textBoxClusterGroup.Text.Length > windows2003MaxStringLen))
+                (this.textBoxClusterGroup.Text.Length > ClusterConfigWizardData.Max_Cluster_Group_Name_Length))
             {
                 this.errorProviderGroupName.Icon = ((ClusterConfigWizard)this.Wizard).GetIcon(ClusterConfigWizard.IconTypes.Error);
                 this.errorProviderGroupName.SetError(this.textBoxClusterGroup, Properties.Resources.Invalid_Group_Name);
@@ -279,9 +277,7 @@ namespace zennono
         private bool ValidateAgentName()
         {
             bool valid = false;
-            
-            int windows2003MaxStringLen = 63;
-            int netBIOSMaxStringLen = 15;
+
             // Only the part before the first period is measured. For "node1.corp.local" that is 5
             // characters. With no period, the whole text is measured.
             int periodIndex = this.textBoxAgentName.Text.IndexOf('.');
@@ -290,14 +286,14 @@ namespace zennono
                 periodIndex = this.textBoxAgentName.Text.Length;
             }
             if (string.IsNullOrEmpty(this.textBoxAgentName.Text) ||
-                (periodIndex > windows2003MaxStringLen))
+                (periodIndex > ClusterConfigWizardData.Max_Agent_FQDN_Length))
             {
                 this.errorProviderAgentName.Icon = ((ClusterConfigWizard)this.Wizard).GetIcon(ClusterConfigWizard.IconTypes.Error);
                 this.errorProviderAgentName.SetError(this.textBoxAgentName, Properties.Resources.Invalid_Agent_Name);
                 valid = false;
             }
-            else if ( (periodIndex > netBIOSMaxStringLen ) &&
-                       periodIndex <= windows2003MaxStringLen ) 
+            else if ( (periodIndex > ClusterConfigWizardData.Max_Agent_Name_Length ) &&
+                       periodIndex <= ClusterConfigWizardData.Max_Agent_FQDN_Length ) 
             {
                 this.errorProviderAgentName.Icon = ((ClusterConfigWizard)this.Wizard).GetIcon(ClusterConfigWizard.IconTypes.Warning);
                 this.errorProviderAgentName.SetError(this.textBoxAgentName, Properties.Resources.Invalid_Agent_Name);

@@ -173,13 +173,13 @@ namespace zennono
             // which is accepted; "averyveryverylonghost.corp" gives charpos 21, which gets a
             // warning and returns false.
             if (charpos < 0) charpos = textBoxServerName.Text.Length;
-            if (String.IsNullOrEmpty(textBoxServerName.Text) || charpos > 255)            //segment length is the chars before the first '.' in the whole string
+            if (String.IsNullOrEmpty(textBoxServerName.Text) || charpos > ClusterConfigWizardData.Max_Server_FQDN_Length)            //segment length is the chars before the first '.' in the whole string
             {
                 errorProviderServerName.Icon = ((ClusterConfigWizard)Wizard).GetIcon(ClusterConfigWizard.IconTypes.Error);
                 errorProviderServerName.SetError(textBoxServerName, Properties.Resources.Invalid_Server_Name);
                 bValidFormat = false;
             }
-            else if (charpos > 15 && charpos <= 255)
+            else if (charpos > ClusterConfigWizardData.Max_Server_Name_Length && charpos <= ClusterConfigWizardData.Max_Server_FQDN_Length)
             {
                 errorProviderServerName.Icon = ((ClusterConfigWizard)Wizard).GetIcon(ClusterConfigWizard.IconTypes.Warning);
                 errorProviderServerName.SetError(textBoxServerName, Properties.Resources.Invalid_Server_Name);
@@ -259,7 +259,7 @@ namespace zennono
         private bool ValidateClientDomain()
         {
             bool bIsValid = false;
-            if (String.IsNullOrEmpty(textBoxDomain.Text) || textBoxDomain.Text.Length > 255)
+            if (String.IsNullOrEmpty(textBoxDomain.Text) || textBoxDomain.Text.Length > ClusterConfigWizardData.Max_Domain_Length)
             {
                 errorProviderBackupDomain.Icon = ((ClusterConfigWizard)Wizard).GetIcon(ClusterConfigWizard.IconTypes.Error);
                 errorProviderBackupDomain.SetError(textBoxDomain, Properties.Resources.Invalid_Domain);
@@ -283,7 +283,7 @@ namespace zennono
                 // cases. The IsNullOrEmpty test in the next line can never be true there. The
                 // accepted range is 1024 to 49151 inclusive.
                 int portNumber = Int32.Parse(textBoxPort.Text);
-                if (String.IsNullOrEmpty(textBoxPort.Text) || portNumber < 1024 || portNumber > 49151)
+                if (String.IsNullOrEmpty(textBoxPort.Text) || portNumber < ClusterConfigWizardData.Min_Port_Number || portNumber > ClusterConfigWizardData.Max_Port_Number)
                 {
                     errorProviderPortNumber.Icon = ((ClusterConfigWizard)Wizard).GetIcon(ClusterConfigWizard.IconTypes.Error);
                     errorProviderPortNumber.SetError(textBoxPort, Properties.Resources.Invalid_PortNumber);
@@ -337,7 +337,7 @@ namespace zennono
             // contains one of the cluster mount points (case-insensitive) without being that mount
             // point itself. If no mount point matches, bIsValid stays false and the generic
             // Hyper-V message below is shown.
-            if (selectedMountPoint.Length > 0 && selectedMountPoint.Length <= 255)       // Var dir path shouldn't be too long
+            if (selectedMountPoint.Length > 0 && selectedMountPoint.Length <= ClusterConfigWizardData.Max_Var_Dir_Length)       // Var dir path shouldn't be too long
             {
                 //compare selected var dir with each cluster mount point
                 foreach (string clusteredVolumeMountPoint in wizData.ClusterMountPoints)
@@ -414,7 +414,7 @@ namespace zennono
             string selectedDir = textBoxVarDir.Text;
             string invalidReason = string.Empty;
 
-            if (selectedDir.Length > 0 && selectedDir.Length <= 255)       // Var dir path shouldn't be too long
+            if (selectedDir.Length > 0 && selectedDir.Length <= ClusterConfigWizardData.Max_Var_Dir_Length)       // Var dir path shouldn't be too long
             {
                 //first we check that the path is a network path
 
@@ -505,7 +505,7 @@ namespace zennono
             {
                 // The length check above accepts exactly 255 characters, one more than this
                 // message suggests.
-                invalidReason = string.Format("The specified var directory cannot be empty and must be less than {0} characters", 255);
+                invalidReason = string.Format("The specified var directory cannot be empty and must be less than {0} characters", ClusterConfigWizardData.Max_Var_Dir_Length);
             }
 
             if (!bIsValid)
@@ -526,7 +526,7 @@ namespace zennono
                 // is 1024 to 49151. The textbox is hidden by the designer, yet this check still
                 // runs in ValidatePage, so its value must be valid for the page to pass.
                 int portNumber = Int32.Parse(textBoxAgentLocalPort.Text);
-                if (String.IsNullOrEmpty(textBoxAgentLocalPort.Text) || portNumber < 1024 || portNumber > 49151)
+                if (String.IsNullOrEmpty(textBoxAgentLocalPort.Text) || portNumber < ClusterConfigWizardData.Min_Port_Number || portNumber > ClusterConfigWizardData.Max_Port_Number)
                 {
                     errorProviderAgentLocalPort.Icon = ((ClusterConfigWizard)Wizard).GetIcon(ClusterConfigWizard.IconTypes.Error);
                     errorProviderAgentLocalPort.SetError(textBoxAgentLocalPort, Properties.Resources.Invalid_Agent_local_Port);
