@@ -116,34 +116,34 @@ namespace zennono
           
                         if (this.wmi_cluster.wmi_cluster_node_list != null)
                         {
-                            cluster_node temp;
+                            cluster_node node;
                             foreach (wmi_mscluster_node info in this.wmi_cluster.wmi_cluster_node_list)
                             {
-                                temp = new cluster_node();
+                                node = new cluster_node();
                                 // The service lookup uses backupAgentServiceName, so node agent
                                 // status only means something after InitClusterData has succeeded.
-                                temp.is_agent_installed = isAgentInstalled(info.name);
-                                arePluginsInstalled(info.name, ref temp.is_windows_base_installed, ref temp.is_hyperv_plugin_installed,ref temp.is_dag_plugin_installed);
-                                temp.name = info.name;
-                                temp.state = (cluster_node_state)info.state;
+                                node.is_agent_installed = isAgentInstalled(info.name);
+                                arePluginsInstalled(info.name, ref node.is_windows_base_installed, ref node.is_hyperv_plugin_installed,ref node.is_dag_plugin_installed);
+                                node.name = info.name;
+                                node.state = (cluster_node_state)info.state;
                                 // Interfaces are matched to nodes by an exact, case-sensitive name
                                 // comparison. A node with no matching interface keeps a null
                                 // ip_addresses_list rather than an empty one.
                                 foreach (wmi_mscluster_networkinterface ip_info in avagent_ip_info)
                                 {
-                                    if (ip_info.node.Equals(temp.name))
+                                    if (ip_info.node.Equals(node.name))
                                     {
-                                        if (temp.ip_addresses_list == null)
+                                        if (node.ip_addresses_list == null)
                                         {
-                                            temp.ip_addresses_list = new List<string>();
+                                            node.ip_addresses_list = new List<string>();
                                         }
                                         for (int i = 0; i < ip_info.ipv4_address_array.Length;i++ )
                                         {
-                                            temp.ip_addresses_list.Add(ip_info.ipv4_address_array[i]);
+                                            node.ip_addresses_list.Add(ip_info.ipv4_address_array[i]);
                                         }
                                     }
                                 }
-                                retVal.Add(temp);
+                                retVal.Add(node);
                             }
                         }
                     }
@@ -180,11 +180,11 @@ namespace zennono
                 {
                     if (this.wmi_cluster.wmi_cluster_network_list != null)
                     {
-                        cluster_network temp;
+                        cluster_network network;
                         foreach (wmi_mscluster_network info in this.wmi_cluster.wmi_cluster_network_list)
                         {
-                            temp = new cluster_network(info.name,info.address,info.address_mask, (cluster_network_state)info.state);
-                            retVal.Add(temp);
+                            network = new cluster_network(info.name,info.address,info.address_mask, (cluster_network_state)info.state);
+                            retVal.Add(network);
                         }
                     }
                 }

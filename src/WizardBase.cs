@@ -872,7 +872,7 @@ namespace zennono
 
     private void PositionButtons()
     {
-      SetButtonVisiblity();
+      SetButtonVisibility();
 
       // Buttons are laid out right to left from the client edge. With a width of 601 and all flags
       // set: Cancel at 515, Commit 448, Finish 381, Next 314, Back 247, Restart 182. Cancel and
@@ -919,7 +919,7 @@ namespace zennono
     }
 
 
-    private void SetButtonVisiblity()
+    private void SetButtonVisibility()
     {
       if ((this.WizardButtons & WizardButtons.Cancel) == WizardButtons.Cancel)
       {

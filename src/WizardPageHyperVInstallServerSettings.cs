@@ -129,12 +129,12 @@ namespace zennono
         /// <summary>
         /// Exactly one of name or IP is checked and enabled at a time.
         /// </summary>
-        private void UpdateNameAndIPControls(bool useNamenotIP)
+        private void UpdateNameAndIPControls(bool useNameNotIP)
         {
-            radioButtonServerName.Checked = useNamenotIP;
-            textBoxServerName.Enabled = useNamenotIP;
-            radioButtonIP.Checked = !useNamenotIP;
-            ipAddressServer.Enabled = !useNamenotIP;
+            radioButtonServerName.Checked = useNameNotIP;
+            textBoxServerName.Enabled = useNameNotIP;
+            radioButtonIP.Checked = !useNameNotIP;
+            ipAddressServer.Enabled = !useNameNotIP;
         }
 
         private DialogResult ShowBrowserDlg(string description, ref string destination)

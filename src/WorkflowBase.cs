@@ -73,7 +73,7 @@ namespace zennono
                                                                  [MarshalAs(UnmanagedType.LPArray, ArraySubType = UnmanagedType.LPWStr)] String[] cluster_node_array,
                                                                  [MarshalAs(UnmanagedType.LPWStr)] String serviceName,   // cluster aware
                                                                  [MarshalAs(UnmanagedType.LPWStr)] String serviceDisplayName,
-                                                                 [MarshalAs(UnmanagedType.LPWStr)] String serviceDesicription) ;
+                                                                 [MarshalAs(UnmanagedType.LPWStr)] String serviceDescription) ;
 
         //---------------------------------------------------
         // Call DLL method to create a new cluster group and a network resource in preparation for agent address resource
@@ -204,7 +204,7 @@ namespace zennono
 			// group and resources stay tied to one cluster. For example, cluster "HV1" gives
 			// "Avagent resource for HV1".
 			String agentResourceName = "RENRILIO backup agent for " + WizardData.ClusterName;
-			String serviceDesicription = "RENRILIO highly available agent for " + WizardData.ClusterName;
+			String serviceDescription = "RENRILIO highly available agent for " + WizardData.ClusterName;
 			String clustergroup_agent_resourcename = "Avagent resource for " + WizardData.ClusterName;
 			// No space goes before "resource" here, unlike the address resource name below. For
 			// agent "BA", this gives "BAresource" and "BA address resource".
@@ -226,7 +226,7 @@ namespace zennono
                                                                       (WizardData.GarladexClusterVarDir + @"\" + cmdFile),
                                                                       WizardData.GarladexClusterVarDir,
                                                                       WizardData.BackupAgentServiceName,
-                                                                      agentResourceName, serviceDesicription,
+                                                                      agentResourceName, serviceDescription,
                                                                       WizardData.ClusterGroup, clustergroup_agent_resourcename,
                                                                       WizardData.BackupAgentName.Trim(), clustergroup_network_resourcename,
                                                                       WizardData.BackupAgentIP, clustergroup_network_ip_address_resourcename,
@@ -355,7 +355,7 @@ namespace zennono
 
 		#region HelperMethods
 
-        protected bool InstallAgentServiceOnNodes(String[] nodes, String serviceName, String serviceDisplayName, String serviceDesicription)
+        protected bool InstallAgentServiceOnNodes(String[] nodes, String serviceName, String serviceDisplayName, String serviceDescription)
         {
             bool ret = true;
             // The status names WizardData.BackupAgentServiceName, not the serviceName argument.
@@ -366,7 +366,7 @@ namespace zennono
                 // update status and status window 
                 this.UpdateStatus(true, statusText);
 
-                ret = install_agent_service_on_nodes(nodes.Length, nodes, serviceName, serviceDisplayName, serviceDesicription);
+                ret = install_agent_service_on_nodes(nodes.Length, nodes, serviceName, serviceDisplayName, serviceDescription);
                 if (ret == true)
                 {
                     statusText = "Installed '" + WizardData.BackupAgentServiceName + "' on all nodes successfully";

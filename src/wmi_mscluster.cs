@@ -251,9 +251,9 @@ namespace zennono
 
                 wmi_mscluster_csv query_csv;
 
-                String SEPSTR;
-                String countQueryStr;
-                ManagementObjectCollection queryCollectionCount;
+                String ownerQuote;
+                String ownerQueryStr;
+                ManagementObjectCollection ownerCollection;
 
                 foreach (ManagementObject mo in queryCollection)
                 {
@@ -262,15 +262,15 @@ namespace zennono
                     query_csv.volume_name = (String)mo["VolumeName"];
                     query_csv.backup_state = (int)Convert.ToUInt32(mo["BackupState"]);
 
-                    SEPSTR = SEP(query_csv.name);
-                    countQueryStr = "ASSOCIATORS OF {MSCluster_ClusterSharedVolume.Name=" + SEPSTR + query_csv.name + SEPSTR + "} where ResultClass=MSCluster_Node";
-                    queryCollectionCount = query_property_collection(countQueryStr);
+                    ownerQuote = QuoteFor(query_csv.name);
+                    ownerQueryStr = "ASSOCIATORS OF {MSCluster_ClusterSharedVolume.Name=" + ownerQuote + query_csv.name + ownerQuote + "} where ResultClass=MSCluster_Node";
+                    ownerCollection = query_property_collection(ownerQueryStr);
 
                     // Only the first associated node is taken as the owner. A volume with no
                     // associated node keeps a null owner_node.
-                    foreach (ManagementObject tmp in queryCollectionCount)
+                    foreach (ManagementObject owner in ownerCollection)
                     {
-                        query_csv.owner_node = (String)tmp["Name"];
+                        query_csv.owner_node = (String)owner["Name"];
                         break;
                     }
 
@@ -317,68 +317,68 @@ namespace zennono
                         // yields "mcsaddr=srv1 " and "mcsport=3000", which the flag checks below
                         // read.
                         split_array = System.Text.RegularExpressions.Regex.Split(startparam, "--");
-                        foreach (String Str in split_array)
+                        foreach (String segment in split_array)
                         {
                             // Contains is used but Substring cuts from index 0 by the flag length,
                             // so each segment must start with the flag; leading text before the
                             // flag would shift the cut value.
-                            if (Str.Contains(flag_mcsaddr))
+                            if (segment.Contains(flag_mcsaddr))
                             {
-                                theAgent.GarladexServerName = Str.Substring(flag_mcsaddr.Length).Trim();
+                                theAgent.GarladexServerName = segment.Substring(flag_mcsaddr.Length).Trim();
                             }
-                            else if (Str.Contains(flag_mcsport))
+                            else if (segment.Contains(flag_mcsport))
                             {
-                                theAgent.GarladexServerPortNumber = Str.Substring(flag_mcsport.Length).Trim();
+                                theAgent.GarladexServerPortNumber = segment.Substring(flag_mcsport.Length).Trim();
                             }
-                            else if (Str.Contains(flag_localport))
+                            else if (segment.Contains(flag_localport))
                             {
-                                theAgent.GarladexAgentLocalPortNumber = Str.Substring(flag_localport.Length).Trim();
+                                theAgent.GarladexAgentLocalPortNumber = segment.Substring(flag_localport.Length).Trim();
                             }
-                            else if (Str.Contains(flag_dpndomain))
+                            else if (segment.Contains(flag_dpndomain))
                             {
-                                theAgent.GarladexBackupDomain = Str.Substring(flag_dpndomain.Length).Trim();
+                                theAgent.GarladexBackupDomain = segment.Substring(flag_dpndomain.Length).Trim();
                             }
-                            else if (Str.Contains(flag_vardir))
+                            else if (segment.Contains(flag_vardir))
                             {
-                                theAgent.GarladexClusterVarDir = Str.Substring(flag_vardir.Length).Trim();
+                                theAgent.GarladexClusterVarDir = segment.Substring(flag_vardir.Length).Trim();
                             }
-                            else if (Str.Contains(flag_hostname))
+                            else if (segment.Contains(flag_hostname))
                             {
-                                theAgent.BackupAgentName = Str.Substring(flag_hostname.Length).Trim();
+                                theAgent.BackupAgentName = segment.Substring(flag_hostname.Length).Trim();
                             }
 
                         }
 
-                        // SEP picks the quote used to delimit the name in the WQL path, so a
+                        // QuoteFor picks the quote used to delimit the name in the WQL path, so a
                         // resource name holding an apostrophe is wrapped in double quotes instead
                         // of breaking the query.
-                        String tmpstr = SEP(theAgent.ClusterAgentServiceResource);
-                        String countQueryStr = "ASSOCIATORS OF {MSCluster_Resource.Name=" + tmpstr + theAgent.ClusterAgentServiceResource + tmpstr + "} WHERE ResultClass=MSCluster_ResourceGroup";
+                        String resourceQuote = QuoteFor(theAgent.ClusterAgentServiceResource);
+                        String groupQueryStr = "ASSOCIATORS OF {MSCluster_Resource.Name=" + resourceQuote + theAgent.ClusterAgentServiceResource + resourceQuote + "} WHERE ResultClass=MSCluster_ResourceGroup";
 
-                        ManagementObjectCollection queryCollectionCount = query_property_collection(countQueryStr);
+                        ManagementObjectCollection groupCollection = query_property_collection(groupQueryStr);
 
                         // If the resource belongs to several groups, the last one read wins for
                         // ClusterGroup and the IP settings.
-                        foreach (ManagementObject tmp in queryCollectionCount)
+                        foreach (ManagementObject group in groupCollection)
                         {
-                            theAgent.ClusterGroup = (String)tmp["Name"];
-                            String tmpstr1 = SEP(theAgent.ClusterGroup);
-                            String countQueryStr1 = "ASSOCIATORS OF {MSCluster_ResourceGroup.Name=" + tmpstr1 + theAgent.ClusterGroup + tmpstr1 + "} WHERE Role = GroupComponent";
+                            theAgent.ClusterGroup = (String)group["Name"];
+                            String groupQuote = QuoteFor(theAgent.ClusterGroup);
+                            String componentQueryStr = "ASSOCIATORS OF {MSCluster_ResourceGroup.Name=" + groupQuote + theAgent.ClusterGroup + groupQuote + "} WHERE Role = GroupComponent";
 
-                            ManagementObjectCollection queryCollectionCount1 = query_property_collection(countQueryStr1);
+                            ManagementObjectCollection componentCollection = query_property_collection(componentQueryStr);
 
                             // Only the first "IP Address" resource in the group is used. An agent
                             // whose group has none keeps empty IP, network and mask fields.
-                            foreach (ManagementObject tmp1 in queryCollectionCount1)
+                            foreach (ManagementObject component in componentCollection)
                             {
-                                String AuxClass = (String)tmp1["Type"];
-                                if (AuxClass.Equals("IP Address"))
+                                String componentType = (String)component["Type"];
+                                if (componentType.Equals("IP Address"))
                                 {
-                                    ManagementBaseObject AuxobjProperties1;
-                                    AuxobjProperties1 = (ManagementBaseObject)tmp1["PrivateProperties"];
-                                    theAgent.BackupAgentIP = (String)AuxobjProperties1["Address"];
-                                    theAgent.SelectedClusterNetwork = (String)AuxobjProperties1["Network"];
-                                    theAgent.BackupAgentMask = (String)AuxobjProperties1["SubnetMask"];
+                                    ManagementBaseObject ipProperties;
+                                    ipProperties = (ManagementBaseObject)component["PrivateProperties"];
+                                    theAgent.BackupAgentIP = (String)ipProperties["Address"];
+                                    theAgent.SelectedClusterNetwork = (String)ipProperties["Network"];
+                                    theAgent.BackupAgentMask = (String)ipProperties["SubnetMask"];
                                     break;
                                 }
                             }
@@ -423,7 +423,7 @@ namespace zennono
         /// <summary>
         /// Determine the type to use in cluster queries when wripping...
         /// </summary>
-        string SEP(String name)
+        string QuoteFor(String name)
         {
             // A name that contains an apostrophe is wrapped in double quotes, and any other name
             // in single quotes. A name with both kinds of quote is not handled.
