@@ -257,32 +257,28 @@ namespace zennono {
         /// </summary>
         private void radioButtonInstall_CheckedChanged(object sender, EventArgs e) {
             if (radioButtonInstall.Checked) {
-                ClusterConfigWizard    wiz  = (ClusterConfigWizard)Wizard;
-                ClusterConfigWizardData data = (ClusterConfigWizardData)wiz.WizardsData;
+                ClusterConfigWizardData data = (ClusterConfigWizardData)Wizard.WizardsData;
                 data.ClusterConfigOption     = ClusterConfigWizard.ClusterConfigOptions.Install;
             }
         }
 
         private void radioButtonAdd_CheckedChanged(object sender, EventArgs e) {
             if (radioButtonAdd.Checked) {
-                ClusterConfigWizard    wiz  = (ClusterConfigWizard)Wizard;
-                ClusterConfigWizardData data = (ClusterConfigWizardData)wiz.WizardsData;
+                ClusterConfigWizardData data = (ClusterConfigWizardData)Wizard.WizardsData;
                 data.ClusterConfigOption = ClusterConfigWizard.ClusterConfigOptions.Add;
             }
         }
 
         private void radioButtonUninstall_CheckedChanged(object sender, EventArgs e) {
             if (radioButtonUninstall.Checked) {
-                ClusterConfigWizard    wiz  = (ClusterConfigWizard)Wizard;
-                ClusterConfigWizardData data = (ClusterConfigWizardData)wiz.WizardsData;
+                ClusterConfigWizardData data = (ClusterConfigWizardData)Wizard.WizardsData;
                 data.ClusterConfigOption = ClusterConfigWizard.ClusterConfigOptions.Uninstall;
             }
         }
 
         private void radioButtonDisplay_CheckedChanged(object sender, EventArgs e) {
             if (radioButtonDisplay.Checked) {
-                ClusterConfigWizard    wiz  = (ClusterConfigWizard)Wizard;
-                ClusterConfigWizardData data = (ClusterConfigWizardData)wiz.WizardsData;
+                ClusterConfigWizardData data = (ClusterConfigWizardData)Wizard.WizardsData;
                 data.ClusterConfigOption = ClusterConfigWizard.ClusterConfigOptions.Display;
             }
         }

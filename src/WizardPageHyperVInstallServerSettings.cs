@@ -139,8 +139,7 @@ namespace zennono
 
         private DialogResult ShowBrowserDlg(string description, ref string destination)
         {
-            ClusterConfigWizard wiz = (ClusterConfigWizard)Wizard;
-            ClusterConfigWizardData wizData = (ClusterConfigWizardData)wiz.WizardsData;
+            ClusterConfigWizardData wizData = (ClusterConfigWizardData)Wizard.WizardsData;
 
             FolderBrowserDialog fbDlg = new FolderBrowserDialog();
             fbDlg.Description = description;

@@ -262,8 +262,7 @@ namespace zennono
         {
             if (radioButtonInstall.Checked)
             {
-                ClusterConfigWizard wizard = (ClusterConfigWizard)Wizard;
-                ClusterConfigWizardData wizardData = (ClusterConfigWizardData)wizard.WizardsData;
+                ClusterConfigWizardData wizardData = (ClusterConfigWizardData)Wizard.WizardsData;
                 wizardData.ClusterConfigOption = ClusterConfigWizard.ClusterConfigOptions.Install;
             }
         }
@@ -272,8 +271,7 @@ namespace zennono
         {
             if (radioButtonAdd.Checked)
             {
-                ClusterConfigWizard wizard = (ClusterConfigWizard)Wizard;
-                ClusterConfigWizardData wizardData = (ClusterConfigWizardData)wizard.WizardsData;
+                ClusterConfigWizardData wizardData = (ClusterConfigWizardData)Wizard.WizardsData;
                 wizardData.ClusterConfigOption = ClusterConfigWizard.ClusterConfigOptions.Add;
             }
         }
@@ -282,8 +280,7 @@ namespace zennono
         {
             if (radioButtonUninstall.Checked)
             {
-                ClusterConfigWizard wizard = (ClusterConfigWizard)Wizard;
-                ClusterConfigWizardData wizardData = (ClusterConfigWizardData)wizard.WizardsData;
+                ClusterConfigWizardData wizardData = (ClusterConfigWizardData)Wizard.WizardsData;
                 wizardData.ClusterConfigOption = ClusterConfigWizard.ClusterConfigOptions.Uninstall;
             }
         }
@@ -292,8 +289,7 @@ namespace zennono
         {
             if (radioButtonDisplay.Checked)
             {
-                ClusterConfigWizard wizard = (ClusterConfigWizard)Wizard;
-                ClusterConfigWizardData wizardData = (ClusterConfigWizardData)wizard.WizardsData;
+                ClusterConfigWizardData wizardData = (ClusterConfigWizardData)Wizard.WizardsData;
                 wizardData.ClusterConfigOption = ClusterConfigWizard.ClusterConfigOptions.Display;
             }
         }

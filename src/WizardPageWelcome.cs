@@ -32,8 +32,7 @@ namespace zennono
         /// </summary>
         public override System.Collections.Generic.IList<SummarizableEntry> GetSummaryInfo()
         {
-            var wizard = (ClusterConfigWizard) Wizard;
-            var data = (ClusterConfigWizardData) wizard.WizardsData;
+            var data = (ClusterConfigWizardData) Wizard.WizardsData;
             System.Collections.Generic.IList<SummarizableEntry> summaryDetails = new System.Collections.Generic.List<SummarizableEntry>();
             switch ( data.ClusterType )
             {
@@ -123,8 +122,7 @@ namespace zennono
             radioButtonHyperV.Text = string.Format( radioButtonHyperV.Text, Properties.Resources.Windows_CSV );
             radioButtonDAG.Text = string.Format( radioButtonDAG.Text, Properties.Resources.Exchange_DAG );
 
-            var wizard = (ClusterConfigWizard) Wizard;
-            var wizardData = (ClusterConfigWizardData) wizard.WizardsData;
+            var wizardData = (ClusterConfigWizardData) Wizard.WizardsData;
             toolTipOptions.SetToolTip(radioButtonFailover, "Select this option to configure traditional failover clusters");
             // Each plug-in tooltip names the cluster type of its own option.
             toolTipOptions.SetToolTip(radioButtonHyperV, "Select this option to configure " + Properties.Resources.Windows_CSV + " clusters");
@@ -152,26 +150,23 @@ namespace zennono
         {
             if ( radioButtonFailover.Checked )
             {
-                var wiz = (ClusterConfigWizard) Wizard;
-                var dat = (ClusterConfigWizardData) wiz.WizardsData;
-                dat.ClusterType = ClusterConfigWizard.ClusterTypes.Failover;
+                var wizardData = (ClusterConfigWizardData) Wizard.WizardsData;
+                wizardData.ClusterType = ClusterConfigWizard.ClusterTypes.Failover;
             }
         }
         private void radioButtonHyperV_CheckedChanged( object sender, EventArgs e )
         {
             if ( radioButtonHyperV.Checked )
             {
-                var wiz = (ClusterConfigWizard) Wizard;
-                var dat = (ClusterConfigWizardData) wiz.WizardsData;
-                dat.ClusterType = ClusterConfigWizard.ClusterTypes.HyperV;
+                var wizardData = (ClusterConfigWizardData) Wizard.WizardsData;
+                wizardData.ClusterType = ClusterConfigWizard.ClusterTypes.HyperV;
             }
         }
         private void radioButtonDAG_CheckedChanged( object sender, EventArgs e )
         {
             if ( radioButtonDAG.Checked )
             {
-                var wizard = (ClusterConfigWizard) Wizard;
-                var wizardData = (ClusterConfigWizardData) wizard.WizardsData;
+                var wizardData = (ClusterConfigWizardData) Wizard.WizardsData;
                 wizardData.ClusterType = ClusterConfigWizard.ClusterTypes.Exchange;
             }
         }
