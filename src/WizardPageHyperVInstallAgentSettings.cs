@@ -66,20 +66,20 @@ namespace zennono
             this.textBoxAgentName.Text = wizardData.BackupAgentName;
             this.checkBoxAutoRegister.Checked = wizardData.AutoRegisterClient;
 
-            foreach (cluster_network pCluster in wizardData.ClusterNetworks)
+            foreach (cluster_network network in wizardData.ClusterNetworks)
             {
-                ListViewItem item = new ListViewItem(pCluster.name);
+                ListViewItem item = new ListViewItem(network.name);
                 ListViewItem.ListViewSubItemCollection subItems = item.SubItems;
-                subItems.Add(pCluster.address);
-                subItems.Add(pCluster.address_mask);
-                subItems.Add(pCluster.state.ToString());
-                item.Tag = pCluster;
+                subItems.Add(network.address);
+                subItems.Add(network.address_mask);
+                subItems.Add(network.state.ToString());
+                item.Tag = network;
                 this.listViewClusterNetworks.Items.Add(item);
 
                 // Rows are matched to the saved selection by name, since each row is built again
                 // from the data on every activation.
                 if (wizardData.SelectedClusterNetwork != null &&
-                    (pCluster.name == wizardData.SelectedClusterNetwork.name))
+                    (network.name == wizardData.SelectedClusterNetwork.name))
                 {
                     item.Selected = true;
                 }
@@ -191,7 +191,6 @@ namespace zennono
         /// <returns>The IP with blanks where zeros are.</returns>
         private string ConvertIPZerosToBlanks(byte [] ipBytes)
         {
-            string ipConverted = string.Empty;
 
             StringBuilder builder = new StringBuilder();
             for (int n = 0; n < 4; n++)
@@ -208,8 +207,7 @@ namespace zennono
                 }
             }
 
-            ipConverted = builder.ToString();
-            return ipConverted;
+            return builder.ToString();
         }
 
 
@@ -220,7 +218,6 @@ namespace zennono
         /// <returns>The IP with blanks where zeros are.</returns>
         private string ConvertIPZerosToBlanks(string ip)
         {
-            string ipConverted = string.Empty;
 
             StringBuilder builder = new StringBuilder();
             List<string> bits = new List<string>(ip.Split('.'));
@@ -237,8 +234,7 @@ namespace zennono
                     builder.Append(".");
                 }
             }
-            ipConverted = builder.ToString();
-            return ipConverted;
+            return builder.ToString();
         }
 
  
@@ -454,10 +450,10 @@ namespace zennono
                 // A selected row with no Tag is treated the same as having nothing selected.
                 if (selectedItems[0].Tag != null)
                 {
-                    cluster_network pCluster = (cluster_network)selectedItems[0].Tag;
+                    cluster_network network = (cluster_network)selectedItems[0].Tag;
                     // A network that is not Up only draws a warning. The selection still counts as
                     // valid.
-                    if (pCluster.state == cluster_network_state.Up)
+                    if (network.state == cluster_network_state.Up)
                     {
                         this.errorProviderClusterNetwork.SetError(this.listViewClusterNetworks, string.Empty);
                         valid = true;
@@ -501,17 +497,17 @@ namespace zennono
             this.toolTipAgentSettings.AutoPopDelay = 5000;
 
             string clusterProperName = string.Empty;
-            string clusterProperName2003 = string.Empty;
+            string clusterProperNameLowerCase = string.Empty;
 
             switch (wizardsData.ClusterType)
             {
                 case ClusterConfigWizard.ClusterTypes.Exchange:
                     clusterProperName = Properties.Resources.DAG;
-                    clusterProperName2003 = Properties.Resources.DAG;
+                    clusterProperNameLowerCase = Properties.Resources.DAG;
                     break;
                 case ClusterConfigWizard.ClusterTypes.HyperV:
                     clusterProperName = Properties.Resources.Cluster_UpperCase;
-                    clusterProperName2003 = Properties.Resources.Cluster_LowerCase;
+                    clusterProperNameLowerCase = Properties.Resources.Cluster_LowerCase;
                     break;
             }
 
@@ -520,7 +516,7 @@ namespace zennono
             // cluster type that is not listed, both names stay empty.
             this.LabelPageDescription.Text = string.Format(this.LabelPageDescription.Text, clusterProperName, wizardsData.ClusterTypeDescription);
             this.labelClusterGroup.Text = string.Format(this.labelClusterGroup.Text, clusterProperName, wizardsData.ClusterTypeDescription);
-            this.labelClusterNetwork.Text = string.Format(this.labelClusterNetwork.Text, wizardsData.ClusterTypeDescription, clusterProperName2003);
+            this.labelClusterNetwork.Text = string.Format(this.labelClusterNetwork.Text, wizardsData.ClusterTypeDescription, clusterProperNameLowerCase);
             this.labelAgentName.Text = string.Format(this.labelAgentName.Text, wizardsData.ClusterTypeDescription);
             this.labelAgentIP.Text = string.Format(this.labelAgentIP.Text, wizardsData.ClusterTypeDescription);
             this.labelAgentMask.Text = string.Format(this.labelAgentMask.Text, wizardsData.ClusterTypeDescription);
@@ -572,14 +568,14 @@ namespace zennono
                 ListViewItem item = e.Item;
                 ClusterConfigWizardData wizardsData = (ClusterConfigWizardData)this.Wizard.WizardsData;
                 int itemIndex = item.Index;
-                cluster_network pCluster = wizardsData.UserClusterNetworkList[itemIndex];
-                if (pCluster != null)
+                cluster_network network = wizardsData.UserClusterNetworkList[itemIndex];
+                if (network != null)
                 {
                     // The network's own address is shown with its zero octets blanked and checked
                     // with blank as a warning, so choosing a network never triggers a ping.
-                    this.ipAddressCtrlAgentIP.Text = ConvertIPZerosToBlanks(pCluster.address);
+                    this.ipAddressCtrlAgentIP.Text = ConvertIPZerosToBlanks(network.address);
                     this.ValidateAgentIP(true, false);
-                    this.ipAddressCtrlAgentMask.Text = pCluster.address_mask;
+                    this.ipAddressCtrlAgentMask.Text = network.address_mask;
                 }
                 // The network check is repeated so that its indicator follows the new selection at
                 // once, without waiting for the list to lose focus.

@@ -40,13 +40,10 @@ namespace zennono
 
         public override IList<SummarizableEntry> GetSummaryInfo()
         {
-            // Unused here; the summary comes entirely from the wizard's shared node list.
-            ClusterConfigWizardData data = (ClusterConfigWizardData)Wizard.WizardsData;
-
             IList<SummarizableEntry> nodeInfo = new List<SummarizableEntry>();
        
             // Add cluster nodes summary
-            IList<SummarizableEntry> infoNodes = ((ClusterConfigWizard)(Wizard)).GetNodeListSummaryInfo(NewLine, OptionIndent);
+            IList<SummarizableEntry> infoNodes = ((ClusterConfigWizard)Wizard).GetNodeListSummaryInfo(NewLine, OptionIndent);
             // Entries are copied in order so this page's summary matches the wizard-wide node list
             // exactly.
             foreach (SummarizableEntry entry in infoNodes)
@@ -95,9 +92,7 @@ namespace zennono
 
         public override Boolean ValidatePage()
         {
-            Boolean isValid = true;
-
-            return isValid;
+            return true;
         }
         #endregion
 

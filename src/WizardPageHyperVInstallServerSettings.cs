@@ -19,7 +19,6 @@ namespace zennono
 
         public override IList<SummarizableEntry> GetSummaryInfo()
         {
-            ClusterConfigWizardData wizData = (ClusterConfigWizardData)Wizard.WizardsData;
             IList<SummarizableEntry> returnSummaryInfoList = new List<SummarizableEntry>();
             returnSummaryInfoList.Add(new SummarizableEntry(NewLine));
             IList<SummarizableEntry> summaryInfoList = ((ClusterConfigWizard)Wizard).GetServerSettingsSummaryInfo(NewLine, OptionIndent);
@@ -362,28 +361,28 @@ namespace zennono
                         // IOException and must be caught first.
                         try
                         {   
-                            DirectoryInfo dInfo = Directory.CreateDirectory(selectedMountPoint);
+                            Directory.CreateDirectory(selectedMountPoint);
                             bIsValid = true;
                             errorProviderVarDir.SetError(textBoxVarDir, string.Empty);
                             break; //we're done if the chosen var dir lies under a CSV mount point
                         }
-                        catch (System.IO.DirectoryNotFoundException ex)
+                        catch (System.IO.DirectoryNotFoundException)
                         {
                             invalidReason = Properties.Resources.Invalid_Var_Dir;
                         }
-                        catch (System.UnauthorizedAccessException ex)
+                        catch (System.UnauthorizedAccessException)
                         {
                             invalidReason = String.Format(Properties.Resources.Invalid_Var_Dir_No_Write_Access, "CSV mount point");
                         }
-                        catch (System.NotSupportedException ex)
+                        catch (System.NotSupportedException)
                         {
                             invalidReason = Properties.Resources.Invalid_Var_Dir_Bad_Chars;
                         }
-                        catch (System.IO.IOException ex)
+                        catch (System.IO.IOException)
                         {
                             invalidReason = Properties.Resources.Invalid_Var_Dir_Has_File;
                         }
-                        catch (System.Exception ex)
+                        catch (System.Exception)
                         {
                             invalidReason = Properties.Resources.Invalid_Var_Dir_Generic;
                         }
@@ -447,7 +446,7 @@ namespace zennono
                             invalidReason = string.Empty;
                         }
                     }
-                    catch (System.ArgumentException aex)
+                    catch (System.ArgumentException)
                     {
                         invalidReason = "The specified share is not a valid UNC or mapped network share";
                     }
@@ -469,27 +468,27 @@ namespace zennono
                         // DirectoryNotFoundException must stay ahead of IOException.
                         try
                         {
-                            DirectoryInfo dInfo = Directory.CreateDirectory(textBoxVarDir.Text);
+                            Directory.CreateDirectory(textBoxVarDir.Text);
                             bIsValid = true;
                             errorProviderVarDir.SetError(textBoxVarDir, string.Empty);
                         }
-                        catch (System.IO.DirectoryNotFoundException ex)
+                        catch (System.IO.DirectoryNotFoundException)
                         {
                             invalidReason = Properties.Resources.Invalid_Var_Dir;
                         }
-                        catch (System.UnauthorizedAccessException ex)
+                        catch (System.UnauthorizedAccessException)
                         {
                             invalidReason = String.Format(Properties.Resources.Invalid_Var_Dir_No_Write_Access, "share");
                         }
-                        catch (System.NotSupportedException ex)
+                        catch (System.NotSupportedException)
                         {
                             invalidReason = Properties.Resources.Invalid_Var_Dir_Bad_Chars;
                         }
-                        catch (System.IO.IOException ex)
+                        catch (System.IO.IOException)
                         {
                             invalidReason = Properties.Resources.Invalid_Var_Dir_Has_File;
                         }
-                        catch (System.Exception ex)
+                        catch (System.Exception)
                         {
                             invalidReason = Properties.Resources.Invalid_Var_Dir_Generic;
                         }

@@ -44,8 +44,7 @@ namespace zennono
             IList<SummarizableEntry> nodeSummaryInfo = ((ClusterConfigWizard)Wizard).GetNodeListSummaryInfo(NewLine, OptionIndent);
             foreach (SummarizableEntry entry in nodeSummaryInfo)
             {
-                SummarizableEntry theEntry = (SummarizableEntry)entry;
-                summaryInfo.Add(theEntry);
+                summaryInfo.Add(entry);
             }
 
             //
@@ -54,8 +53,7 @@ namespace zennono
             IList<SummarizableEntry> agentSettingsInfo = ((ClusterConfigWizard)Wizard).GetAgentSettingsSummaryInfo(NewLine, OptionIndent);
             foreach (SummarizableEntry entry in agentSettingsInfo)
             {
-                SummarizableEntry theEntry = (SummarizableEntry)entry;
-                summaryInfo.Add(theEntry);
+                summaryInfo.Add(entry);
             }
 
             //
@@ -64,16 +62,14 @@ namespace zennono
             IList<SummarizableEntry> serverSettingsInfo = ((ClusterConfigWizard)Wizard).GetServerSettingsSummaryInfo(NewLine, OptionIndent);
             foreach (SummarizableEntry entry in serverSettingsInfo)
             {
-                SummarizableEntry theEntry = (SummarizableEntry)entry;
-                summaryInfo.Add(theEntry);
+                summaryInfo.Add(entry);
             }
 
             // nodes data
             IList<SummarizableEntry> nodeIPsInfo = ((ClusterConfigWizard)Wizard).GetNodeIPsSummaryInfo(NewLine, OptionIndent);
             foreach (SummarizableEntry entry in nodeIPsInfo)
             {
-                SummarizableEntry theEntry = (SummarizableEntry)entry;
-                summaryInfo.Add(theEntry);
+                summaryInfo.Add(entry);
             }
 
             int counter = 0;

@@ -43,29 +43,24 @@ namespace zennono {
             if (inputData.ClusterConfigOption == ClusterConfigWizard.ClusterConfigOptions.Display) {
                 // Nodes' type and IPs 
                 IList<SummarizableEntry> nodeListInfo = ((ClusterConfigWizard)Wizard).GetNodeListSummaryInfo(NewLine, OptionIndent);
-                SummarizableEntry se;
                 foreach (SummarizableEntry item in nodeListInfo) {
-                    se = item;
-                    valueList.Add(se);
+                    valueList.Add(item);
                 }
                 IList<SummarizableEntry> avAgentSettingsSummaryInfo = ((ClusterConfigWizard)Wizard).GetAgentSettingsSummaryInfo(NewLine, OptionIndent);
                 // add avagent settings data
                 foreach (SummarizableEntry set in avAgentSettingsSummaryInfo) {
-                    se = set;
-                    valueList.Add(se);
+                    valueList.Add(set);
                 }
                 IList<SummarizableEntry> serverSettingsSummaryInfo = ((ClusterConfigWizard)Wizard).GetServerSettingsSummaryInfo(NewLine, OptionIndent);
                 // add server settings data
                 foreach (SummarizableEntry set in serverSettingsSummaryInfo) {
-                    se = set;
-                    valueList.Add(se);
+                    valueList.Add(set);
                 }
                 // nodes' IP's assigment
                 IList<SummarizableEntry> nodeIPsSummaryInfo = ((ClusterConfigWizard)Wizard).GetNodeIPsSummaryInfo(NewLine, OptionIndent);
                 // add node IP's data
                 foreach (SummarizableEntry set in nodeIPsSummaryInfo) {
-                    se = set;
-                    valueList.Add(se);
+                    valueList.Add(set);
                 }
             }
             return valueList;
