@@ -231,10 +231,9 @@ namespace zennono {
             radioButtonUninstall.Text = String.Format(radioButtonUninstall.Text, wizardData.ClusterTypeDescription, wizardData.ClusterName);
             radioButtonDisplay.Text   = String.Format(radioButtonDisplay.Text, wizardData.ClusterTypeDescription, wizardData.ClusterName);
 
-            ClusterConfigWizardData wizData = (ClusterConfigWizardData)Wizard.WizardsData;
             // Restores the previously stored option. Setting Checked raises the matching handler,
             // which writes the same value back.
-            switch (wizData.ClusterConfigOption) {
+            switch (wizardData.ClusterConfigOption) {
                 case ClusterConfigWizard.ClusterConfigOptions.Install:
                     radioButtonInstall.Checked = true;
                     break;

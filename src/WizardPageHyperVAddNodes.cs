@@ -55,17 +55,17 @@ namespace zennono
                     summaryInformation.Add(new SummarizableEntry(OptionIndent + Properties.Resources.Node_Name_Is + node.name + NewLine));
                     summaryInformation.Add(new SummarizableEntry(OptionIndent + OptionIndent + Properties.Resources.Node_Status_Is + node.state + NewLine));
 
-                    string WindowsBaseClientDesc = String.Format(Properties.Resources.Generic_Installed_Is, Properties.Resources.Official_Windows_Backup_Client_Description);
-                    summaryInformation.Add(new SummarizableEntry(OptionIndent + OptionIndent + WindowsBaseClientDesc + node.is_windows_base_installed + NewLine));
+                    string windowsBaseClientDesc = String.Format(Properties.Resources.Generic_Installed_Is, Properties.Resources.Official_Windows_Backup_Client_Description);
+                    summaryInformation.Add(new SummarizableEntry(OptionIndent + OptionIndent + windowsBaseClientDesc + node.is_windows_base_installed + NewLine));
 
-                    string DAGPluginDesc = String.Format(Properties.Resources.Generic_Installed_Is, data.OfficialPluginName);
+                    string pluginDesc = String.Format(Properties.Resources.Generic_Installed_Is, data.OfficialPluginName);
                     if (data.ClusterType == ClusterConfigWizard.ClusterTypes.Exchange)
                     {
-                        summaryInformation.Add(new SummarizableEntry(OptionIndent + OptionIndent + DAGPluginDesc + node.is_dag_plugin_installed.ToString() + NewLine));
+                        summaryInformation.Add(new SummarizableEntry(OptionIndent + OptionIndent + pluginDesc + node.is_dag_plugin_installed.ToString() + NewLine));
                     }
                     else if (data.ClusterType == ClusterConfigWizard.ClusterTypes.HyperV)
                     {
-                        summaryInformation.Add(new SummarizableEntry(OptionIndent + OptionIndent + DAGPluginDesc + node.is_hyperv_plugin_installed.ToString() + NewLine));
+                        summaryInformation.Add(new SummarizableEntry(OptionIndent + OptionIndent + pluginDesc + node.is_hyperv_plugin_installed.ToString() + NewLine));
                     }
 
                     summaryInformation.Add(new SummarizableEntry(OptionIndent + OptionIndent + Properties.Resources.Node_IP_List + NewLine));
@@ -104,17 +104,17 @@ namespace zennono
                     summaryInformation.Add(new SummarizableEntry(OptionIndent + Properties.Resources.Node_Name_Is + node.name + NewLine));
                     summaryInformation.Add(new SummarizableEntry(OptionIndent + OptionIndent + Properties.Resources.Node_Status_Is + node.state + NewLine));
 
-                    string WindowsBaseClientDesc = String.Format(Properties.Resources.Generic_Installed_Is, Properties.Resources.Official_Windows_Backup_Client_Description);
-                    summaryInformation.Add(new SummarizableEntry(OptionIndent + OptionIndent + WindowsBaseClientDesc + node.is_windows_base_installed + NewLine));
+                    string windowsBaseClientDesc = String.Format(Properties.Resources.Generic_Installed_Is, Properties.Resources.Official_Windows_Backup_Client_Description);
+                    summaryInformation.Add(new SummarizableEntry(OptionIndent + OptionIndent + windowsBaseClientDesc + node.is_windows_base_installed + NewLine));
 
-                    string DAGPluginDesc = String.Format(Properties.Resources.Generic_Installed_Is, data.OfficialPluginName);
+                    string pluginDesc = String.Format(Properties.Resources.Generic_Installed_Is, data.OfficialPluginName);
                     if (data.ClusterType == ClusterConfigWizard.ClusterTypes.Exchange)
                     {
-                        summaryInformation.Add(new SummarizableEntry(OptionIndent + OptionIndent + DAGPluginDesc + node.is_dag_plugin_installed.ToString() + NewLine));
+                        summaryInformation.Add(new SummarizableEntry(OptionIndent + OptionIndent + pluginDesc + node.is_dag_plugin_installed.ToString() + NewLine));
                     }
                     else if (data.ClusterType == ClusterConfigWizard.ClusterTypes.HyperV)
                     {
-                        summaryInformation.Add(new SummarizableEntry(OptionIndent + OptionIndent + DAGPluginDesc + node.is_hyperv_plugin_installed.ToString() + NewLine));
+                        summaryInformation.Add(new SummarizableEntry(OptionIndent + OptionIndent + pluginDesc + node.is_hyperv_plugin_installed.ToString() + NewLine));
                     }
 
                     summaryInformation.Add(new SummarizableEntry(OptionIndent + OptionIndent + Properties.Resources.Node_IP_List + NewLine));
@@ -146,15 +146,15 @@ namespace zennono
             // even though the final configuration will ignore some of these altogether
 
             // now list the settings that cluster-wide.
-            IList<SummarizableEntry> serverSettings = (Wizard as ClusterConfigWizard).GetAgentSettingsSummaryInfo(NewLine, OptionIndent);
-            foreach (SummarizableEntry entry in serverSettings)
+            IList<SummarizableEntry> agentSettings = (Wizard as ClusterConfigWizard).GetAgentSettingsSummaryInfo(NewLine, OptionIndent);
+            foreach (SummarizableEntry entry in agentSettings)
             {
                 summaryInformation.Add(entry);
             }
 
             // now list the server settings
-            IList<SummarizableEntry> agentSettings = (Wizard as ClusterConfigWizard).GetServerSettingsSummaryInfo(NewLine, OptionIndent);
-            foreach (SummarizableEntry entry in agentSettings)
+            IList<SummarizableEntry> serverSettings = (Wizard as ClusterConfigWizard).GetServerSettingsSummaryInfo(NewLine, OptionIndent);
+            foreach (SummarizableEntry entry in serverSettings)
             {
                 summaryInformation.Add(entry);
             }
@@ -205,14 +205,12 @@ namespace zennono
 
         public override bool ValidatePage()
         {
-            bool retVal = true;
-
-            return retVal;
+            return true;
         }
 
         private void WizardPageHyperVAddNodes_Load(object sender, EventArgs e)
         {
-            ClusterConfigWizardData wizardData = (Wizard as ClusterConfigWizard).WizardsData as ClusterConfigWizardData;
+            ClusterConfigWizardData wizardData = Wizard.WizardsData as ClusterConfigWizardData;
 
             toolTipAddIPs.SetToolTip(listViewConfiguredNodes, "This list contains all nodes which already have the " + wizardData.ClusterTypeDescription + " client installed");
             toolTipAddIPs.SetToolTip(listViewNewNodes, "This list contains all 'online' nodes which do not have the " + wizardData.ClusterTypeDescription + " client installed");
