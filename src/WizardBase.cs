@@ -424,8 +424,8 @@ namespace zennono
         throw new ArgumentOutOfRangeException("pageIndex");
       }
 
-      WizardPageBase activePage = Pages[pageIndex] as WizardPageBase;
-      SetActivePage(activePage, null);
+      WizardPageBase page = Pages[pageIndex] as WizardPageBase;
+      SetActivePage(page, null);
       return;
     }
 
@@ -434,8 +434,7 @@ namespace zennono
     /// </summary>
     public int GetActiveIndex()
     {
-      WizardPageBase page = ActivePage;
-      return GetPageIndex(page);
+      return GetPageIndex(ActivePage);
     }
 
     /// <summary>
